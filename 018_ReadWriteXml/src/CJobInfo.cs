@@ -1,0 +1,11 @@
+namespace ReadWriteXml
+{
+    /// <summary>
+    /// Empty class with only a default constructor.
+    /// </summary>
+    public class CJobInfo
+    {
+        public CJobInfo()
+        { }
+    }
+}
