@@ -75,7 +75,19 @@ namespace CCommonClass
         Paused = 2, //2
         Resuming = 3, //3
         Stopping = 4,
-        NoInternet = 5
+        NoInternet = 5,
+        Failed = 6,
+        Completed = 7,
+        CompletedWithRemarks = 8,
+        CryptBreak = 9,
+        // Other spellings of the same states, so that all writers store one name per state.
+        Started = Running, RUNNING = Running, InProgress = Running,
+        Suspended = Paused, PAUSED = Paused, IsPaused = Paused,
+        Resume = Resuming, Resumed = Resuming, RESUMED = Resuming, IsResumed = Resuming,
+        Idle = Ready, READY = Ready, NotRunning = Ready, None = Ready,
+        Aborted = Stopping, ABORTED = Stopping, Closed = Stopping, Terminate = Stopping, IsKilled = Stopping,
+        FAILED = Failed, stopped = Failed,
+        NetworkIssue = NoInternet
     }
 
     public enum DownloadType

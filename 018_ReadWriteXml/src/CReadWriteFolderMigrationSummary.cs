@@ -4,8 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Threading;
 using System.Xml.Linq;
-using CommonClassLib;
-using CommonClass;
 using ProjectAttributes;
 
 namespace ReadWriteXml

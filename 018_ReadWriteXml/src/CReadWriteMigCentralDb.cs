@@ -37,22 +37,22 @@ namespace ReadWriteXml
             m_strFileName = strFolderId;
             ReplaceInvalidCharacters(ref m_strPstId, ref m_strUserEmailId, ref m_strFileName);
 
-            if (modules == CCommonClass.CModules.Pstconverstion)
+            if (modules == CCommonClass.CModules.PSTOST_To_OFFICE365)
             {
                 GetPstOstDbPath();
             }
-            else if (modules == CCommonClass.CModules.Msgandemlconversion)
+            else if (modules == CCommonClass.CModules.MSGEML_To_OFFICE365)
             {
                 GetMsgEmlDbPath();
             }
-            else if(modules == CCommonClass.CModules.ImaptoO365Conversion)
+            else if(modules == CCommonClass.CModules.IMAP_TO_OFFICE365)
             {
                 // The IMAP to Office 365 path uses the cleaned folder id as the file name, the
                 // same as the other per-folder modules.
                 m_strFolderPath = m_strFileName;
                 GetImapToO365DbPath();
             }
-            else if(modules == CCommonClass.CModules.IMAPTOIMAP)
+            else if(modules == CCommonClass.CModules.IMAP_TO_IMAP)
             {
                 GetImapToImapDbPath();
             }

@@ -1,0 +1,16 @@
+#!/usr/bin/env bash
+# Builds the suite and runs the xunit tests under Mono; the last line is "N passed, N failed".
+set -u
+cd "$(dirname "$0")/.."
+dotnet build RensaTec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
+cd tests/bin
+rm -rf Setting Log DupDb
+MONO_IOMAP=all mono xunit.console.exe Tests.dll -noshadow -parallel none | tee /tmp/xunit.out
+rc=${PIPESTATUS[0]}
+total=$(grep -oP 'Total: \K[0-9]+' /tmp/xunit.out | tail -1)
+failed=$(grep -oP 'Failed: \K[0-9]+' /tmp/xunit.out | tail -1)
+errors=$(grep -oP 'Errors: \K[0-9]+' /tmp/xunit.out | tail -1)
+
+echo "$(( ${total:-0} - ${failed:-0} )) passed, $(( ${failed:-0} + ${errors:-0} )) failed"
+[ -n "$total" ] && [ "$total" -gt 0 ] && exit $rc
+exit 1
