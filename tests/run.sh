@@ -3,6 +3,7 @@
 set -u
 cd "$(dirname "$0")/.."
 dotnet build RensaTec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
+bash tests/dovecot.sh || exit 1
 cd tests/bin
 rm -rf Setting Log DupDb
 MONO_IOMAP=all mono xunit.console.exe Tests.dll -noshadow -parallel none | tee /tmp/xunit.out

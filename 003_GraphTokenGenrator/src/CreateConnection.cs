@@ -22,7 +22,7 @@ namespace GraphTokenGenrator
             {
                 // The tenant id is inserted into the URL path as entered, so an empty tenant
                 // produces an endpoint without a tenant segment.
-                string tokenEndpoint = $"https://login.microsoftonline.com/{credtionalInfo.TenantId}/oauth2/v2.0/token";
+                string tokenEndpoint = $"{COffice365Settings.Login}/{credtionalInfo.TenantId}/oauth2/v2.0/token";
 
                 var tokenRequest = new RestRequest();
                 tokenRequest.Method = Method.POST;

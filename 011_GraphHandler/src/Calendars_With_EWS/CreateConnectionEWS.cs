@@ -1,6 +1,7 @@
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange.WebService;
 using Calendars_With_EWS.Helping_Repositories;
+using GraphTokenGenrator;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Identity.Client;
 using System;
@@ -28,7 +29,7 @@ namespace Calendars_With_EWS
         /// <summary>
         /// This is the EWS endpoint URL, which both client types use as their service address.
         /// </summary>
-        private const string m_strEWSScope = "https://outlook.office365.com/EWS/Exchange.asmx";
+        private static string m_strEWSScope => COffice365Settings.Outlook + "/EWS/Exchange.asmx";
 
         private Credentials m_Cred = null;
 
@@ -73,7 +74,10 @@ namespace Calendars_With_EWS
                 List<string> m_Scopes = new List<string> { m_strScope };
                 IConfidentialClientApplication Credentails = ConfidentialClientApplicationBuilder.Create(m_Cred.ClientId)
                     .WithClientSecret(m_Cred.ClientSecret)
-                    .WithTenantId(m_Cred.TenantId)
+                    .WithAuthority(COffice365Settings.Login + "/" + m_Cred.TenantId)
+                    // Instance discovery asks Microsoft's sign-in host about the authority, so it is left on
+                    // only for that host (any other sign-in address is taken as configured).
+                    .WithInstanceDiscovery(COffice365Settings.Login == COffice365Settings.MicrosoftLogin)
                     .Build();
 
                 // .Result blocks until the token arrives. A failure surfaces as an

@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GraphHandler;
 using System.Globalization;
+using GraphTokenGenrator;
 
 namespace GraphHandler
 {
@@ -90,7 +91,7 @@ namespace GraphHandler
             {
                 string URIKW = "";
                 // Requests up to 999 calendars per page to keep the number of round trips low.
-                URIKW = "https://graph.microsoft.com/v1.0/users/" + UserId + "/calendars?$top=999";
+                URIKW = COffice365Settings.Graph + "/v1.0/users/" + UserId + "/calendars?$top=999";
                 string nextlink = string.Empty;
                 do
                 {
@@ -167,7 +168,7 @@ namespace GraphHandler
             try
             {
                 string URIKW = "";
-                URIKW = "https://graph.microsoft.com/v1.0/users/" + UserId + "/calendarGroups?$top=999";
+                URIKW = COffice365Settings.Graph + "/v1.0/users/" + UserId + "/calendarGroups?$top=999";
                 string nextlink = string.Empty;
                 do
                 {
@@ -228,9 +229,9 @@ namespace GraphHandler
             {
                 string baseUrl = "";
                 if (Type == "User")
-                    baseUrl = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/calendars";
+                    baseUrl = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/calendars";
                 else
-                    baseUrl = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/calendarGroups";
+                    baseUrl = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/calendarGroups";
                 // The POST body holds only the name, so the service applies its own defaults to
                 // everything else.
                 string jsoncalendar = JsonConvert.SerializeObject(new { name = CalendarName });
@@ -300,7 +301,7 @@ namespace GraphHandler
                     {
                         // Each event is posted into the given calendar folder, not the user's
                         // default calendar.
-                        string baseurl = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/calendars/" + calendarfolderId + "/events";
+                        string baseurl = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/calendars/" + calendarfolderId + "/events";
                         var client = new RestClient(baseurl);
                         var request = new RestRequest(Method.POST);
                         request.AddHeader("Authorization", "Bearer " + accessToken);
@@ -384,7 +385,7 @@ namespace GraphHandler
                     {
                         string sError = string.Empty;
                         string jsonbody = JsonConvert.SerializeObject(attachment);
-                        string baseUrl = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/calendars/" + calendarfolderId + "/events/" + appointmentId + "/attachments";
+                        string baseUrl = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/calendars/" + calendarfolderId + "/events/" + appointmentId + "/attachments";
                         var client = new RestClient(baseUrl);
                         var request = new RestRequest(Method.POST);
                         request.AddHeader("Authorization", "Bearer " + accessToken);

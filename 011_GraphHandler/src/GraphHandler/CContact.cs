@@ -1,6 +1,7 @@
 namespace GraphHandler
 {
     using Aspose.Email.Mapi;
+    using GraphTokenGenrator;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using RestSharp;
@@ -188,7 +189,7 @@ namespace GraphHandler
             try
             {
                
-                string url = "https://graph.microsoft.com/beta/users/" + UserEmail + "/contactFolders/contacts";
+                string url = COffice365Settings.Graph + "/beta/users/" + UserEmail + "/contactFolders/contacts";
                 var client = new RestClient(url);
               
                 var request = new RestRequest();
@@ -231,10 +232,10 @@ namespace GraphHandler
 
                 // $top=999 asks for large pages. Paging below still covers folders beyond that
                 // count.
-                string query = "https://graph.microsoft.com/v1.0/users/" + UserEmail + "/contactFolders?$top=999";
+                string query = COffice365Settings.Graph + "/v1.0/users/" + UserEmail + "/contactFolders?$top=999";
                 if (!string.IsNullOrEmpty(strContactfolderId))
                 {
-                    query = "https://graph.microsoft.com/v1.0/users/" + UserEmail + "/contactFolders/" + strContactfolderId + "/childfolders?$top=999";
+                    query = COffice365Settings.Graph + "/v1.0/users/" + UserEmail + "/contactFolders/" + strContactfolderId + "/childfolders?$top=999";
                 }
                 string nextLink = string.Empty;
                 do
@@ -303,10 +304,10 @@ namespace GraphHandler
             CGraphLogger objCGraphLogger = CGraphLogger.GetInstance();
             try
             {
-                string url = "https://graph.microsoft.com/v1.0/Users/" + UserEmail + "/contactFolders";
+                string url = COffice365Settings.Graph + "/v1.0/Users/" + UserEmail + "/contactFolders";
                 if (!string.IsNullOrEmpty(strParentContactfolderId))
                 {
-                    url = "https://graph.microsoft.com/v1.0/Users/" + UserEmail + "/contactFolders/" + strParentContactfolderId + "/childFolders";
+                    url = COffice365Settings.Graph + "/v1.0/Users/" + UserEmail + "/contactFolders/" + strParentContactfolderId + "/childFolders";
                 }
                 // The name goes through the JSON serializer so quotes or backslashes in it cannot
                 // break the body. A null name is sent as "".
@@ -365,13 +366,13 @@ namespace GraphHandler
                 {
                     do
                     {
-                        string url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/contactFolders/" + contactfolderId + "/contacts";
+                        string url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/contactFolders/" + contactfolderId + "/contacts";
                         // Must match the literal "contacts" that GetContactFolderId returns for a
                         // single-level default path. Changing either side alone sends contacts to
                         // a folder path that may not resolve.
                         if (contactfolderId == "contacts")
                         {
-                            url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/contacts";
+                            url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/contacts";
                         }
                         var client = new RestClient(url);
                         var request = new RestRequest(Method.POST);

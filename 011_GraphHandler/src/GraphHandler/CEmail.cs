@@ -8,6 +8,7 @@ using System.Threading;
 using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using GraphTokenGenrator;
 
 namespace GraphHandler
 {
@@ -199,7 +200,7 @@ namespace GraphHandler
             {
                 // This request uses the beta endpoint with the folder name as given, so well-known
                 // names are resolved by the service.
-                string url = "https://graph.microsoft.com/beta/users/" + UserEmail + "/mailFolders/" + folderName + "";
+                string url = COffice365Settings.Graph + "/beta/users/" + UserEmail + "/mailFolders/" + folderName + "";
                 RestSharp.RestClient client = new RestSharp.RestClient(url);
 
                 RestSharp.RestRequest request = new RestSharp.RestRequest();
@@ -254,10 +255,10 @@ namespace GraphHandler
                 // With no parent id, the top-level folders are listed. With a parent id, that
                 // folder's children are listed. Hidden folders are included so that they match by
                 // name and are not created a second time.
-                string url = "https://graph.microsoft.com/v1.0/users/" + UserId + "/mailFolders?includeHiddenFolders=true&$top=" + 999;
+                string url = COffice365Settings.Graph + "/v1.0/users/" + UserId + "/mailFolders?includeHiddenFolders=true&$top=" + 999;
                 if (!string.IsNullOrEmpty(folderId))
                 {
-                    url = "https://graph.microsoft.com/v1.0/users/" + UserId + "/mailFolders/" + folderId + "/childfolders?includeHiddenFolders=true&$top=" + 999;
+                    url = COffice365Settings.Graph + "/v1.0/users/" + UserId + "/mailFolders/" + folderId + "/childfolders?includeHiddenFolders=true&$top=" + 999;
                 }
 
                 string oDataNextLink = string.Empty;
@@ -343,12 +344,12 @@ namespace GraphHandler
 
             try
             {
-                string url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/mailFolders";
+                string url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/mailFolders";
                 // With no parent id, the folder is created at the top level. Otherwise it is
                 // created as a child of that parent.
                 if (!string.IsNullOrEmpty(parentFolderId))
                 {
-                    url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/mailFolders/" + parentFolderId + "/childFolders";
+                    url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/mailFolders/" + parentFolderId + "/childFolders";
                 }
                 // JsonConvert.ToString quotes and escapes the name, so folder names with quotes or
                 // backslashes still give valid JSON.
@@ -423,7 +424,7 @@ namespace GraphHandler
                 do
                 {
                     int delay = 1000 * 10;
-                    string url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/mailfolders/" + mailfolderId + "/messages";
+                    string url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/mailfolders/" + mailfolderId + "/messages";
                     RestSharp.RestClient client = new RestSharp.RestClient(url);
                     
                     RestSharp.RestRequest request = new RestSharp.RestRequest(RestSharp.Method.POST);
@@ -547,7 +548,7 @@ namespace GraphHandler
                                 }
                             };
                             string JsonRequestBody = Newtonsoft.Json.JsonConvert.SerializeObject(attachmentSession);
-                            string attachmentUrl = "https://graph.microsoft.com/v1.0/Users/" + UserEmail + "/mailfolders/" + mailfolderId + "/messages/" + MessageId + "/attachments/createUploadSession";
+                            string attachmentUrl = COffice365Settings.Graph + "/v1.0/Users/" + UserEmail + "/mailfolders/" + mailfolderId + "/messages/" + MessageId + "/attachments/createUploadSession";
                             RestSharp.RestClient client = new RestSharp.RestClient(attachmentUrl);
                             RestSharp.RestRequest restRequest = new RestSharp.RestRequest(RestSharp.Method.POST);
                             restRequest.AddHeader("Authorization", "Bearer " + AccessToken);

@@ -6,6 +6,7 @@ using RestSharp;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Aspose.Email.Mapi;
+using GraphTokenGenrator;
 
 namespace GraphHandler
 {
@@ -87,7 +88,7 @@ namespace GraphHandler
         {
             try
             {
-                string Url = "https://graph.microsoft.com/v1.0/Users/" + UserId + "/todo/lists/delta()";
+                string Url = COffice365Settings.Graph + "/v1.0/Users/" + UserId + "/todo/lists/delta()";
                 string NextLink = string.Empty;
                 do
                 {
@@ -148,7 +149,7 @@ namespace GraphHandler
             CGraphLogger logger = CGraphLogger.GetInstance();
             try
             {
-                string Url = "https://graph.microsoft.com/v1.0/Users/" + UserId + "/todo/lists";
+                string Url = COffice365Settings.Graph + "/v1.0/Users/" + UserId + "/todo/lists";
                 // JsonConvert.ToString quotes and escapes the name, so quotes or backslashes in a
                 // folder name still give valid JSON.
                 string jsonTitle = "{\"displayName\": " + JsonConvert.ToString(DisplayName) + "}";
@@ -215,7 +216,7 @@ namespace GraphHandler
                     // last, waits 10 seconds.
                     do
                     {
-                        string Url = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/todo/lists/" + taskListId + "/tasks";
+                        string Url = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/todo/lists/" + taskListId + "/tasks";
                         var client = new RestClient(Url);
                         RestRequest request = new RestRequest(Method.POST);
                         request.AddHeader("Authorization", "Bearer " + accessToken);
@@ -298,7 +299,7 @@ namespace GraphHandler
                         string responseError = string.Empty;                      
                         string string_json_attachment_content = Newtonsoft.Json.JsonConvert.SerializeObject(attachment);
 
-                        string requestURL = "https://graph.microsoft.com/v1.0/Users/" + userEmail + "/todo/lists/"+ taskListId +"/tasks/"+taskId+"/attachments";
+                        string requestURL = COffice365Settings.Graph + "/v1.0/Users/" + userEmail + "/todo/lists/"+ taskListId +"/tasks/"+taskId+"/attachments";
                         var client2 = new RestClient(requestURL);
                         RestRequest request2 = new RestRequest(Method.POST);
                         request2.AddHeader("Authorization", "Bearer " + accessToken);

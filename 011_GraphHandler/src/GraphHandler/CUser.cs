@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using Task = System.Threading.Tasks.Task;
+using GraphTokenGenrator;
 
 namespace GraphHandler
 {
@@ -40,7 +41,7 @@ namespace GraphHandler
                             {
                                 if (!string.IsNullOrEmpty(user.UserPrincipalName))
                                 {
-                                    string uri = "https://graph.microsoft.com/v1.0/users/" + user.UserPrincipalName + "/mailboxSettings";
+                                    string uri = COffice365Settings.Graph + "/v1.0/users/" + user.UserPrincipalName + "/mailboxSettings";
 
                                     var client = new RestClient(uri);
                                     var request = new RestRequest();
@@ -120,7 +121,7 @@ namespace GraphHandler
             try
             {
                 string uNextLink = string.Empty;
-                string uri = "https://graph.microsoft.com/v1.0/users?$top=999";
+                string uri = COffice365Settings.Graph + "/v1.0/users?$top=999";
                 do
                 {
                     var client = new RestClient(uri);
@@ -206,7 +207,7 @@ namespace GraphHandler
             CUserProperty user = new CUserProperty();
             try
             {
-                string uri = "https://graph.microsoft.com/v1.0/users/"+ UserId;
+                string uri = COffice365Settings.Graph + "/v1.0/users/"+ UserId;
                 var client = new RestClient(uri);
                 var request = new RestRequest();
                 request.Method = Method.GET;
@@ -260,7 +261,7 @@ namespace GraphHandler
         {
             try
             {
-                string uri = "https://graph.microsoft.com/v1.0/users/"+ UserID + "/mailboxSettings";
+                string uri = COffice365Settings.Graph + "/v1.0/users/"+ UserID + "/mailboxSettings";
 
                 var client = new RestClient(uri);
                 var request = new RestRequest();
