@@ -61,6 +61,9 @@ service anvil {
   chroot =
 }
 EOF
+# Programs reach port 10993 through Mono's TLS, which trusts the PEM files named by subject hash here.
+T=${XDG_CONFIG_HOME:-$HOME/.config}/.mono/new-certs/Trust
+mkdir -p "$T" && cp "$D/cert.pem" "$T/$(openssl x509 -hash -noout -in "$D/cert.pem").0" || exit 1
 dovecot -c "$D/dovecot.conf" </dev/null >/dev/null 2>&1 || { tail -5 "$D/dovecot.log" 2>/dev/null; exit 1; }
 for i in $(seq 100); do
   (exec 3<>/dev/tcp/127.0.0.1/10143) 2>/dev/null && (exec 3<>/dev/tcp/127.0.0.1/10993) 2>/dev/null && exit 0

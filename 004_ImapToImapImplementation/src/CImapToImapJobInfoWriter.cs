@@ -20,43 +20,40 @@ namespace ImapToImapImplementation
                 XElement lSourceTypeName = new XElement("Stx", lreadWrite.Encrypt(informationDetails.SourceType, true));
                 XElement lDestinationTypeName = new XElement("Dtx", lreadWrite.Encrypt(informationDetails.DestinationType, true));
                 XElement lTempModuleName = new XElement("Tmx", lreadWrite.Encrypt(informationDetails.TempModuleName,true));
-                // The cast assumes mappingDetails is a CImaptoImapMappingDetails; any other
-                // mapping type throws InvalidCastException here, which the catch below swallows,
-                // so no file is written.
-                CImaptoImapMappingDetails lMappingDetails = (CImaptoImapMappingDetails)informationDetails.mappingDetails;
+                // The mapping details and the filter are read through their interfaces, so the
+                // IMAP to Office 365 writer shares this layout.
+                IMappingDetails lMappingDetails = informationDetails.mappingDetails;
 
                 XElement lMappingList = null;
                         // Passwords go through lreadWrite.Encrypt while every other mailbox field
-                        // uses CAESEncryption, so a reader must decrypt each element with the same
+                        // uses the AES EncryptString, so a reader must decrypt each element with the same
                         // routine that wrote it.
                         lMappingList = new XElement("IMD", from rootObject in lMappingDetails.GetMappingList()
                             select  new XElement("IM",
-                                new XElement("IS", new XElement("ISU", CAESEncryption.EncryptString(rootObject.GetSourceObject().GetName())),
-                                            new XElement("ISUC", new XElement("ISUCH", CAESEncryption.EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetHostName())),
-                                                new XElement("ISUCU", CAESEncryption.EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetUserEmail())),
+                                new XElement("IS", new XElement("ISU", new ReadWriteLicenseInfo().EncryptString(rootObject.GetSourceObject().GetName())),
+                                            new XElement("ISUC", new XElement("ISUCH", new ReadWriteLicenseInfo().EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetHostName())),
+                                                new XElement("ISUCU", new ReadWriteLicenseInfo().EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetUserEmail())),
                                                     new XElement("ISUCP", lreadWrite.Encrypt(rootObject.GetSourceObject().GetSourceCredtional().GetPassword(),true)),
-                                                        new XElement("ISUCPT", CAESEncryption.EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetPort()))),
+                                                        new XElement("ISUCPT", new ReadWriteLicenseInfo().EncryptString(rootObject.GetSourceObject().GetSourceCredtional().GetPort()))),
                                                             new XElement("ISSF", from FolderObject in rootObject.GetSourceObject().GetFolderInfo()
-                                                                                 select new XElement("ISF", new XElement("IFN", CAESEncryption.EncryptString(FolderObject.getFolderName())),
-                                                                                     new XElement("IFP", CAESEncryption.EncryptString(FolderObject.getFolderPath())),
-                                                                                        new XElement("IFID", CAESEncryption.EncryptString(FolderObject.getFolderId()))))),
-                                new XElement("ID", new XElement("IDU", CAESEncryption.EncryptString(rootObject.GetDestinationObject().GetUserEmailId())),
-                                    new XElement("IDUC", new XElement("IDUCU", CAESEncryption.EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetUserEmail())),
-                                    new XElement("IDUCH", CAESEncryption.EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetHostName())),
-                                    new XElement("IDUCPT",CAESEncryption.EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetPort())),
+                                                                                 select new XElement("ISF", new XElement("IFN", new ReadWriteLicenseInfo().EncryptString(FolderObject.getFolderName())),
+                                                                                     new XElement("IFP", new ReadWriteLicenseInfo().EncryptString(FolderObject.getFolderPath())),
+                                                                                        new XElement("IFID", new ReadWriteLicenseInfo().EncryptString(FolderObject.getFolderId()))))),
+                                new XElement("ID", new XElement("IDU", new ReadWriteLicenseInfo().EncryptString(rootObject.GetDestinationObject().GetUserEmailId())),
+                                    new XElement("IDUC", new XElement("IDUCU", new ReadWriteLicenseInfo().EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetUserEmail())),
+                                    new XElement("IDUCH", new ReadWriteLicenseInfo().EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetHostName())),
+                                    new XElement("IDUCPT",new ReadWriteLicenseInfo().EncryptString(rootObject.GetDestinationObject().GetDestinationCredtional().GetPort())),
                                     new XElement("IDUCP",lreadWrite.Encrypt(rootObject.GetDestinationObject().GetDestinationCredtional().GetPassword(),true))))));
-                // Each filter getter casts sourceFilter to CImapToImapFilter again; a different
-                // filter type makes the whole save fail silently through the catch.
                 XElement lFilterOptionsDetails = new XElement("fix",
-                         new XElement("Dfx", ((CImapToImapFilter)informationDetails.sourceFilter).GetDateModificationCheck()),
-                                    new XElement("Dsdx", CAESEncryption.EncryptString(((CImapToImapFilter)informationDetails.sourceFilter).GetStartDate().ToString())),
-                                    new XElement("Dedx", CAESEncryption.EncryptString(((CImapToImapFilter)informationDetails.sourceFilter).GetEndDate().ToString())),
-                                    new XElement("Sotox", CAESEncryption.EncryptString(((CImapToImapFilter)informationDetails.sourceFilter).GetTimeOut().ToString())),
-                                    new XElement("BSfwhx", ((CImapToImapFilter)informationDetails.sourceFilter).GetFullHirerachySeparateCheck()),
-                                    new XElement("Sfnwhx", CAESEncryption.EncryptString(((CImapToImapFilter)informationDetails.sourceFilter).GetFullHirerachySepratefolder()?.ToString())),
-                                    new XElement("BSEFx", ((CImapToImapFilter)informationDetails.sourceFilter).GetEmptyFolder()),
-                                    new XElement("BSDFx", ((CImapToImapFilter)informationDetails.sourceFilter).GetDeletedFolder()),
-                            new XElement("BSix", ((CImapToImapFilter)informationDetails.sourceFilter).GetSkipIncrementalCheck())
+                         new XElement("Dfx", informationDetails.sourceFilter.GetDateModificationCheck()),
+                                    new XElement("Dsdx", new ReadWriteLicenseInfo().EncryptString(informationDetails.sourceFilter.GetStartDate().ToString())),
+                                    new XElement("Dedx", new ReadWriteLicenseInfo().EncryptString(informationDetails.sourceFilter.GetEndDate().ToString())),
+                                    new XElement("Sotox", new ReadWriteLicenseInfo().EncryptString(informationDetails.sourceFilter.GetTimeOut().ToString())),
+                                    new XElement("BSfwhx", informationDetails.sourceFilter.GetFullHirerachySeparateCheck()),
+                                    new XElement("Sfnwhx", new ReadWriteLicenseInfo().EncryptString(informationDetails.sourceFilter.GetFullHirerachySepratefolder()?.ToString())),
+                                    new XElement("BSEFx", informationDetails.sourceFilter.GetEmptyFolder()),
+                                    new XElement("BSDFx", informationDetails.sourceFilter.GetDeletedFolder()),
+                            new XElement("BSix", informationDetails.sourceFilter.GetSkipIncrementalCheck())
                     );
                 XElement lScheduleInfo = new XElement("JsIx",
                 new XElement("Dlsx", lreadWrite.Encrypt(informationDetails.jobScheduleInfo.DeleteStatus,true)),

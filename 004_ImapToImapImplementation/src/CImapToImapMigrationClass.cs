@@ -751,7 +751,7 @@ namespace ImapToImapImplementation
 
             // CreateDbPath returns null unless incremental mode is on. Every use of the database
             // below sits inside that same mode check, and CloseDb is guarded against null.
-            CReadWriteMigCentralDb cReadWriteMigCentralDb = CreateDbPath(strSourceImapUser, strDestinationMailbox, item.getFolderPath(), CModules.IMAP_TO_Imap, ref isAlreadyMigrated);
+            CReadWriteMigCentralDb cReadWriteMigCentralDb = CreateDbPath(strSourceImapUser, strDestinationMailbox, item.getFolderPath(), CModules.IMAP_TO_IMAP, ref isAlreadyMigrated);
 
             try
             {

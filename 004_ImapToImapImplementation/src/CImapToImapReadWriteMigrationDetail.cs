@@ -103,7 +103,7 @@ namespace ImapToImapImplementation
         /// Updates an existing per-folder detail entry in the named file. The destination folder is
         /// written to both the destination folder and name fields.
         /// </summary>
-        public void UpdateMigrationSummaryDetail(string strRemark, string strStatus, string FileName, int iProcessedItems, IFolderInfo FolderInfo, string strDestinationFolder, int FilteredItems, string iTotalItems)
+        public void UpdateMigrationSummaryDetail(string strRemark, string strStatus, string FileName, int iProcessedItems, IFolderInfo FolderInfo, string strDestinationFolder, int FilteredItems, string iTotalItems = null)
         {
             try
             {
@@ -157,7 +157,7 @@ namespace ImapToImapImplementation
         /// <summary>
         /// Updates a temporary entry found by entry id; all counts arrive here already as strings.
         /// </summary>
-        public void UpdateTempMigrationSummaryDetail(string strRemark, string strStatus, string iProcessedItems, string entryId, string strDestinationFolder, string FilteredItems, string totalitem)
+        public void UpdateTempMigrationSummaryDetail(string strRemark, string strStatus, string iProcessedItems, string entryId, string strDestinationFolder = null, string FilteredItems = null, string totalitem = null)
         {
             try
             {

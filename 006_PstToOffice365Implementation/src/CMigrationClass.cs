@@ -407,7 +407,7 @@ namespace PstToOffice365Implementation
                 {
                     // Rows are keyed by the source PST id, the destination mailbox and the folder
                     // entry id. Message ids are therefore deduplicated per folder only.
-                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.Server);
+                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.PSTOST_To_OFFICE365);
                     if (migCentralDb.OpenDb())
                     {
                         openDb = true;
@@ -636,7 +636,7 @@ namespace PstToOffice365Implementation
                 bool openDb = false;
                 if (selectedfilter.SkipIncremental)
                 {
-                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.Server);
+                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.PSTOST_To_OFFICE365);
                     if (migCentralDb.OpenDb())
                     {
                         openDb = true;
@@ -914,7 +914,7 @@ namespace PstToOffice365Implementation
                 string controlMessage = String.Empty;
                 if (selectedfilter.SkipIncremental)
                 {
-                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.Server);
+                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.PSTOST_To_OFFICE365);
                     if (migCentralDb.OpenDb())
                     {
                         openDb = true;
@@ -1153,7 +1153,7 @@ namespace PstToOffice365Implementation
                 bool openDb = false;
                 if (selectedfilter.SkipIncremental)
                 {
-                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.Server);
+                    migCentralDb = new CReadWriteMigCentralDb(PstDetail.SourceDetail.SourcePstId, PstDetail.DestinationDetail.MailId, folderEntryId, CModules.PSTOST_To_OFFICE365);
                     if (migCentralDb.OpenDb())
                     {
                         openDb = true;

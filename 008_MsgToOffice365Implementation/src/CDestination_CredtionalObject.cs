@@ -40,5 +40,49 @@ namespace MsgToOffice365Implementation
         {
             m_TenantId = strTenantId;
         }
+
+        // The interface's fields hold the Office 365 values as the IMAP to Office 365 route stores
+        // them: host = tenant id, port = client id, password = client secret.
+        private string m_UserEmail;
+
+        public string GetHostName()
+        {
+            return m_TenantId;
+        }
+
+        public void SetHostName(string HostName)
+        {
+            m_TenantId = HostName;
+        }
+
+        public string GetPassword()
+        {
+            return m_ClientSecret;
+        }
+
+        public void SetPassword(string Password)
+        {
+            m_ClientSecret = Password;
+        }
+
+        public string GetUserEmail()
+        {
+            return m_UserEmail;
+        }
+
+        public void SetUserEmail(string UserEmail)
+        {
+            m_UserEmail = UserEmail;
+        }
+
+        public string GetPort()
+        {
+            return m_ClientId;
+        }
+
+        public void SetPort(string Port)
+        {
+            m_ClientId = Port;
+        }
     }
 }

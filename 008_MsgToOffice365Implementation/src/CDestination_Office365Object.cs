@@ -1,4 +1,5 @@
 using CLoud_Interfaces;
+using System.Collections.Generic;
 namespace MsgToOffice365Implementation
 {
     /// <summary>
@@ -39,6 +40,62 @@ namespace MsgToOffice365Implementation
         public void SetUserName(string UserName)
         {
             m_UserName = UserName;
+        }
+
+        private bool m_bSelected;
+        private IDestinationCredtionals m_DestinationCredtional;
+        private List<IFolderInfo> m_FolderInfo;
+        private string m_DestinationType;
+        private string m_DestinationLoginType;
+
+        public bool GetSelected()
+        {
+            return m_bSelected;
+        }
+
+        public void SetSelected(bool selected)
+        {
+            m_bSelected = selected;
+        }
+
+        public IDestinationCredtionals GetDestinationCredtional()
+        {
+            return m_DestinationCredtional;
+        }
+
+        public void SetDestinationCredtional(IDestinationCredtionals sourceCredtional)
+        {
+            m_DestinationCredtional = sourceCredtional;
+        }
+
+        public List<IFolderInfo> GetFolderInfo()
+        {
+            return m_FolderInfo;
+        }
+
+        public void SetFolderInfo(List<IFolderInfo> folderInfo)
+        {
+            m_FolderInfo = folderInfo;
+        }
+
+        public string GetDestinationType()
+        {
+            return m_DestinationType;
+        }
+
+        public void SetDestinationType(string DestinationType)
+        {
+            m_DestinationType = DestinationType;
+        }
+
+        public void SetDestinationLoginType(string strSourceModule)
+        {
+            m_DestinationLoginType = strSourceModule;
+        }
+
+        public string GetDestinationLoginType()
+        {
+            return m_DestinationLoginType;
         }
     }
 

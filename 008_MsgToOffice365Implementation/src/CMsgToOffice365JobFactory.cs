@@ -262,5 +262,13 @@ namespace MsgToOffice365Implementation
             }
             return null;
         }
+
+        /// <summary>
+        /// An MSG/EML job keeps source objects and one destination, not a mapping list.
+        /// </summary>
+        public List<CLoud_Interfaces.IMapping> GetMappings(ref string strErrMsg)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

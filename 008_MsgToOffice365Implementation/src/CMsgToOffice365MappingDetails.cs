@@ -1,7 +1,4 @@
-using CCommonClass.Credentials;
-using CCommonClass.Destination;
 using CLoud_Interfaces;
-using CPublicInterfaces;
 using System.Collections.Generic;
 
 namespace MsgToOffice365Implementation

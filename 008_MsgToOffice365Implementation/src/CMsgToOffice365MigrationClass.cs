@@ -41,7 +41,7 @@ namespace MsgToOffice365Implementation
                     if (isSkipIncrementalcheck)
                     {
                         // #D475894: Migrated message id (like MigrationCentralDB) should be maintained under single database file instead of multiple.
-                        writeMigCentralDb = new CReadWriteMigCentralDb(string.Empty, ((CDestination_Office365Object)destinationObjectobj).GetUserEmailId(), string.Empty, CModules.Office365);
+                        writeMigCentralDb = new CReadWriteMigCentralDb(string.Empty, ((CDestination_Office365Object)destinationObjectobj).GetUserEmailId(), string.Empty, CModules.MSGEML_To_OFFICE365);
 
                         isAllreadyMigrated = writeMigCentralDb.OpenDb();
 
