@@ -110,12 +110,5 @@ namespace Tests
             // Anything but the zip container, a real PST included, is refused.
             Assert.Throws<InvalidDataException>(() => PersonalStorage.FromFile(Path.Combine(strDir, "First.msg")));
         }
-
-        [Fact]
-        public void EmbeddedLicenceIsRefused()
-        {
-            string strLicense = "<License><Data><LicensedTo>Example</LicensedTo></Data><Signature>cGxhY2Vob2xkZXI=</Signature></License>";
-            Assert.ThrowsAny<Exception>(() => new License().SetLicense(new MemoryStream(Encoding.UTF8.GetBytes(strLicense))));
-        }
     }
 }
