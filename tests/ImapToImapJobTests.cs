@@ -120,7 +120,7 @@ namespace Tests
             Chilkat.Imap destination = Connect("user2");
             Assert.True(destination.SelectMailbox(strRoot));
             Assert.Equal(2, destination.NumMessages);
-            MessageSetFlags(destination, flags => Assert.Contains("\\Seen", flags, StringComparison.OrdinalIgnoreCase));
+            MessageSetFlags(destination, flags => { Assert.Contains("\\Seen", flags, StringComparison.OrdinalIgnoreCase); Assert.Contains("\\Flagged", flags, StringComparison.OrdinalIgnoreCase); });
             Assert.True(destination.SelectMailbox(strRoot + "/Big"));
             Assert.Equal(100, destination.NumMessages);
 
