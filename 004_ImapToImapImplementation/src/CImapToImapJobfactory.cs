@@ -166,11 +166,11 @@ namespace ImapToImapImplementation
                     iSourceFilter.SetDateModificationCheck((FilterNode.Element("Dfx").Value == "true") ? true : false);
                     // Dates are parsed with the current culture after decryption; a format
                     // mismatch throws and no filter is returned.
-                    iSourceFilter.SetStartDate(DateTime.Parse(new ReadWriteLicenseInfo().DecryptString(FilterNode.Element("Dsdx").Value)));
-                    iSourceFilter.SetEndDate(DateTime.Parse(new ReadWriteLicenseInfo().DecryptString(FilterNode.Element("Dedx").Value)));
-                    iSourceFilter.SetTimeOut(Convert.ToInt32(new ReadWriteLicenseInfo().DecryptString(FilterNode.Element("Sotox").Value)));
+                    iSourceFilter.SetStartDate(DateTime.Parse(cReadWriteLicenseInfo.DecryptString(FilterNode.Element("Dsdx").Value)));
+                    iSourceFilter.SetEndDate(DateTime.Parse(cReadWriteLicenseInfo.DecryptString(FilterNode.Element("Dedx").Value)));
+                    iSourceFilter.SetTimeOut(Convert.ToInt32(cReadWriteLicenseInfo.DecryptString(FilterNode.Element("Sotox").Value)));
                     iSourceFilter.SetSkipIncrementalCheck((FilterNode.Element("BSix").Value == "true") ? true : false);
-                    iSourceFilter.SetFullHirerachySepratefolder(new ReadWriteLicenseInfo().DecryptString(FilterNode.Element("Sfnwhx").Value?.ToString()));
+                    iSourceFilter.SetFullHirerachySepratefolder(cReadWriteLicenseInfo.DecryptString(FilterNode.Element("Sfnwhx").Value?.ToString()));
                     iSourceFilter.SetwithfolderSeparateCheckCheck((FilterNode.Element("BSfwhx").Value == "true") ? true : false);
                     iSourceFilter.SetEmptyFolder((FilterNode.Element("BSEFx").Value == "true") ? true : false);
                     iSourceFilter.SetDeletdFolder((FilterNode.Element("BSDFx").Value == "true") ? true : false);
@@ -196,13 +196,13 @@ namespace ImapToImapImplementation
                 ReadWriteLicenseInfo cReadWriteLicenseInfo = new ReadWriteLicenseInfo();
                 XElement destinationObjectNode = item.Element("ID");
                 IDestinationObject iDestinationObj = new CImapToImapDestinationObject();
-                iDestinationObj.setUserEmailId(new ReadWriteLicenseInfo().DecryptString(destinationObjectNode.Element("IDU").Value?.ToString()));
+                iDestinationObj.setUserEmailId(cReadWriteLicenseInfo.DecryptString(destinationObjectNode.Element("IDU").Value?.ToString()));
                 var destinationCredtionalNode = destinationObjectNode.Element("IDUC");
                 IDestinationCredtionals iDestinationCredtionals = new CImapToImapDestinationCredtionals();
-                iDestinationCredtionals.SetUserEmail(new ReadWriteLicenseInfo().DecryptString(destinationCredtionalNode.Element("IDUCU").Value?.ToString()));
-                iDestinationCredtionals.SetHostName(new ReadWriteLicenseInfo().DecryptString(destinationCredtionalNode.Element("IDUCH").Value?.ToString()));
+                iDestinationCredtionals.SetUserEmail(cReadWriteLicenseInfo.DecryptString(destinationCredtionalNode.Element("IDUCU").Value?.ToString()));
+                iDestinationCredtionals.SetHostName(cReadWriteLicenseInfo.DecryptString(destinationCredtionalNode.Element("IDUCH").Value?.ToString()));
                 iDestinationCredtionals.SetPassword(cReadWriteLicenseInfo.Decrypt(destinationCredtionalNode.Element("IDUCP").Value?.ToString(), true));
-                iDestinationCredtionals.SetPort(new ReadWriteLicenseInfo().DecryptString(destinationCredtionalNode.Element("IDUCPT").Value?.ToString()));
+                iDestinationCredtionals.SetPort(cReadWriteLicenseInfo.DecryptString(destinationCredtionalNode.Element("IDUCPT").Value?.ToString()));
                 iDestinationObj.SetDestinationCredtional(iDestinationCredtionals);
                 mapping.SetDestinationObject(iDestinationObj);
             }
@@ -221,13 +221,13 @@ namespace ImapToImapImplementation
                 // Reads the source email, credentials and selected folders of one mapping. The
                 // password uses a different decryption from the other fields.
                 XElement sourceObjectNode = item.Element("IS");
-                iSourceObject.SetName(new ReadWriteLicenseInfo().DecryptString(sourceObjectNode.Element("ISU").Value?.ToString()));
+                iSourceObject.SetName(cReadWriteLicenseInfo.DecryptString(sourceObjectNode.Element("ISU").Value?.ToString()));
                 var sourceCredtionalNode = sourceObjectNode.Element("ISUC");
                 ISourceCredtional cSourceCredtional = new CImapToImapSourceCredtional();
-                cSourceCredtional.SetHostName(new ReadWriteLicenseInfo().DecryptString(sourceCredtionalNode.Element("ISUCH").Value?.ToString()));
-                cSourceCredtional.SetUserEmail(new ReadWriteLicenseInfo().DecryptString(sourceCredtionalNode.Element("ISUCU").Value?.ToString()));
+                cSourceCredtional.SetHostName(cReadWriteLicenseInfo.DecryptString(sourceCredtionalNode.Element("ISUCH").Value?.ToString()));
+                cSourceCredtional.SetUserEmail(cReadWriteLicenseInfo.DecryptString(sourceCredtionalNode.Element("ISUCU").Value?.ToString()));
                 cSourceCredtional.SetPassword(cReadWriteLicenseInfo.Decrypt(sourceCredtionalNode.Element("ISUCP").Value?.ToString(), true));
-                cSourceCredtional.SetPort(new ReadWriteLicenseInfo().DecryptString(sourceCredtionalNode.Element("ISUCPT").Value?.ToString()));
+                cSourceCredtional.SetPort(cReadWriteLicenseInfo.DecryptString(sourceCredtionalNode.Element("ISUCPT").Value?.ToString()));
                 iSourceObject.SetSourceCredtional(cSourceCredtional);
                 var sourceFolderNode = sourceObjectNode.Element("ISSF");
                 List<XElement> folderNodesList = sourceFolderNode.Elements().ToList();
@@ -240,9 +240,9 @@ namespace ImapToImapImplementation
                         try
                         {
                             IFolderInfo ifolderInfo = new CfolderInfo();
-                            ifolderInfo.setFolderId(new ReadWriteLicenseInfo().DecryptString(folderNodeItem.Element("IFID").Value?.ToString()));
-                            ifolderInfo.setFolderName(new ReadWriteLicenseInfo().DecryptString(folderNodeItem.Element("IFN").Value?.ToString()));
-                            ifolderInfo.setFolderPath(new ReadWriteLicenseInfo().DecryptString(folderNodeItem.Element("IFP").Value?.ToString()));
+                            ifolderInfo.setFolderId(cReadWriteLicenseInfo.DecryptString(folderNodeItem.Element("IFID").Value?.ToString()));
+                            ifolderInfo.setFolderName(cReadWriteLicenseInfo.DecryptString(folderNodeItem.Element("IFN").Value?.ToString()));
+                            ifolderInfo.setFolderPath(cReadWriteLicenseInfo.DecryptString(folderNodeItem.Element("IFP").Value?.ToString()));
                             folderInfosList.Add(ifolderInfo);
                         }
                         catch (Exception ex)
