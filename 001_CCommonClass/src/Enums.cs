@@ -10,6 +10,11 @@ namespace CCommonClass
         MSGEML_To_OFFICE365 = 1,
         IMAP_TO_OFFICE365 = 2,
         IMAP_TO_IMAP = 3,
+        // Not routes: "no module chosen yet" and the home page's tile groups, handed to CFormAddJob.
+        NONE = 4,
+        TOOL = 5,
+        TOOL_DEST = 6,
+        TOOL_IMAP_PROGRESS_BAR = 7,
     }
 
     /// <summary>
@@ -30,6 +35,20 @@ namespace CCommonClass
         WEBMAIL_TO_OFFICE365 = 9,
         ZOHO_TO_OFFICE365 = 10,
         GMAIL_To_OFFICE365 = 11,
+        // The home page's tiles: which route CFormAddJob preselects.
+        NONE = 12,
+        ADD_JOB_FOR_OFFICE365_MIGRATOR = 13,
+        ADD_JOB_FOR_OST_TO_OFFICE365 = 14,
+        ADD_JOB_FOR_MSG_TO_OFFICE365 = 15,
+        ADD_JOB_FOR_EML_TO_OFFICE365 = 16,
+        ADD_JOB_FOR_IMAP_TO_OFFICE365 = 17,
+        ADD_JOB_FOR_IMAP_WITH_PROGRESS_BAR = 18,
+        ADD_JOB_FOR_IMAP_GMAIL = 19,
+        ADD_JOB_FOR_IMAP_WEBMAIL = 20,
+        ADD_JOB_FOR_IMAP_ZOHO = 21,
+        ADD_JOB_FOR_IMAP_GODADDY = 22,
+        ADD_JOB_FOR_IMAP_GMAIL_DEST = 23,
+        ADD_JOB_FOR_IMAP_ZOHO_DEST = 24,
     }
 
     /// <summary>

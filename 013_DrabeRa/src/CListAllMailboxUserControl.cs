@@ -411,7 +411,7 @@ namespace DrabeRa
                                     // Rows create objects only for the ImapToOffice365 module. For
                                     // any other module the data rows are read but nothing is
                                     // added.
-                                    if (m_SelectedModule == CModules.ImapToOffice365)
+                                    if (m_SelectedModule == CModules.IMAP_TO_OFFICE365)
                                     {
                                         IDestinationObject destinationObject = new ImapToOffice365Implementation.CImapToO365DestinationObject();
                                         destinationObject.SetSelected(true);

@@ -14,7 +14,7 @@ namespace DrabeRa
     {
         private string m_MessageTitle = string.Empty;
         private IModuleHelper m_ModuleHelper = null;
-        private CModules m_SelectedModule = CModules.None;
+        private CModules m_SelectedModule = CModules.NONE;
 
         /// <summary>
         /// The IMAP dialog and CSV import add only names not already listed, ignoring case.
@@ -43,11 +43,11 @@ namespace DrabeRa
             m_ModuleHelper = ModuleHelper;
             m_SelectedModule = SelectedModule;
             // A CSV helper exists only for these two modules. For any other module it stays null.
-            if (SelectedModule == CModules.Imap2Imap)
+            if (SelectedModule == CModules.IMAP_TO_IMAP)
             {
                 m_SourceCsvHelper = new CImapToImapCsvHelper();
             }
-            else if (SelectedModule == CModules.Imap2Office365)
+            else if (SelectedModule == CModules.IMAP_TO_OFFICE365)
             {
                 m_SourceCsvHelper = new CImapToO365CsvHelper();
             }
@@ -171,7 +171,7 @@ namespace DrabeRa
                                         // class.
                                         ISourceObject sourceObject = m_SourceObjectList.Where(x => x.GetName() == item.SourceUserEmail).FirstOrDefault();
                                         IDestinationObject destinationObject = m_DestinationObjectList.Where(x => x.GetUserEmailId() == item.DestinationUserEmail).FirstOrDefault();
-                                        if (m_SelectedModule == CModules.Imap2Office365)
+                                        if (m_SelectedModule == CModules.IMAP_TO_OFFICE365)
                                         {
                                             {
                                                 IMapping mapping = new CImapToO365Mapping();
@@ -187,7 +187,7 @@ namespace DrabeRa
                                                 }
                                             }
                                         }
-                                        else if (m_SelectedModule == CModules.Imap2Imap)
+                                        else if (m_SelectedModule == CModules.IMAP_TO_IMAP)
                                         {
                                             {
                                                 IMapping mapping = new CImapToImapMapping();
@@ -216,7 +216,7 @@ namespace DrabeRa
                         {
                             ISourceObject sourceObject = m_SourceObjectList.Where(x => x.GetName() == item.SourceUserEmail).FirstOrDefault();
                             IDestinationObject destinationObject = m_DestinationObjectList.Where(x => x.GetUserEmailId() == item.DestinationUserEmail).FirstOrDefault();
-                            if (m_SelectedModule == CModules.Imap2Office365)
+                            if (m_SelectedModule == CModules.IMAP_TO_OFFICE365)
                             {
                                 {
                                     IMapping mapping = new CImapToO365Mapping();
@@ -228,7 +228,7 @@ namespace DrabeRa
                                     }
                                 }
                             }
-                            else if (m_SelectedModule == CModules.Imap2Imap)
+                            else if (m_SelectedModule == CModules.IMAP_TO_IMAP)
                             {
                                 {
                                     IMapping mapping = new CImapToImapMapping();
@@ -465,11 +465,11 @@ namespace DrabeRa
         {
             try
             {
-                if (CModules.Imap2Imap == m_SelectedModule)
+                if (CModules.IMAP_TO_IMAP == m_SelectedModule)
                 {
                     ImapDialogWork(false);
                 }
-                else if (CModules.Imap2Office365 == m_SelectedModule)
+                else if (CModules.IMAP_TO_OFFICE365 == m_SelectedModule)
                 {
                     ImapDialogWork(false);
                 }
@@ -497,11 +497,11 @@ namespace DrabeRa
         {
             try
             {
-                if (CModules.Imap2Imap == m_SelectedModule)
+                if (CModules.IMAP_TO_IMAP == m_SelectedModule)
                 {
                     ImapDialogWork(true);
                 }
-                else if (CModules.Imap2Office365 == m_SelectedModule)
+                else if (CModules.IMAP_TO_OFFICE365 == m_SelectedModule)
                 {
                     Office365DialogWork();
                 }
@@ -527,11 +527,11 @@ namespace DrabeRa
         {
             try
             {
-                if (CModules.Imap2Imap == m_SelectedModule)
+                if (CModules.IMAP_TO_IMAP == m_SelectedModule)
                 {
                     ImapDialogWork(false);
                 }
-                else if (CModules.Imap2Office365 == m_SelectedModule)
+                else if (CModules.IMAP_TO_OFFICE365 == m_SelectedModule)
                 {
                     ImapDialogWork(false);
                 }
@@ -626,11 +626,11 @@ namespace DrabeRa
         {
             try
             {
-                if (CModules.Imap2Imap == m_SelectedModule)
+                if (CModules.IMAP_TO_IMAP == m_SelectedModule)
                 {
                     ImapDialogWork(true);
                 }
-                else if (CModules.Imap2Office365 == m_SelectedModule)
+                else if (CModules.IMAP_TO_OFFICE365 == m_SelectedModule)
                 {
                     Office365DialogWork();
                 }
@@ -972,7 +972,7 @@ namespace DrabeRa
                     // An exception on one row is discarded, so the remaining rows still import.
                     try
                     {
-                        if (CModules.Imap2Imap== m_SelectedModule)
+                        if (CModules.IMAP_TO_IMAP== m_SelectedModule)
                         {
                             // A source is added only when all four source fields are non-blank
                             // after trimming. Destination fields on the same row are checked
@@ -1017,7 +1017,7 @@ namespace DrabeRa
                                 }
                             }
                         }
-                        else if (CModules.Imap2Office365== m_SelectedModule)
+                        else if (CModules.IMAP_TO_OFFICE365== m_SelectedModule)
                         {
                             if (!string.IsNullOrEmpty(item.SourceUserEmail.Trim()) && !string.IsNullOrEmpty(item.SourceHostName.Trim()) && !string.IsNullOrEmpty(item.SourcePort.Trim()) && !string.IsNullOrEmpty(item.SourcePassword.Trim()))
                             {

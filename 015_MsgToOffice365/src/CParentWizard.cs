@@ -293,14 +293,14 @@ namespace MsgToOffice365
 
                     // Fresh implementation objects are created every time this page is passed,
                     // replacing the connection, enumerator and filter from any earlier pass.
-                    if (m_SelectedModule == CCommonClass.CModules.MSG_TO_OFFICE365)
+                    if (m_SelectedModule == CCommonClass.CModules.MSGEML_To_OFFICE365)
                     {
                         m_destinationConnection = new MsgToOffice365Implementation.CDestination_ConnectionObject();
                         m_destinationEnumrator = new MsgToOffice365Implementation.CDestinaton_EnumeratorObject();
                         m_SourceFilterObject = new MsgToOffice365Implementation.CSource_FilterObject();
                         m_jobInfoWriter = new MsgToOffice365Implementation.CMsgToOfficeJobInfoWriter();
                         m_mappingDetails = new MsgToOffice365Implementation.CMsgToOffice365MappingDetails();
-                        m_InformationDetails.jobType = CCommonClass.CModules.MSG_TO_OFFICE365;
+                        m_InformationDetails.jobType = CCommonClass.CModules.MSGEML_To_OFFICE365;
                     }
                     CUserControlDestinationConnection uerConnection = (CUserControlDestinationConnection)m_formPages[1];
                     Cloadingform cloadingform = new Cloadingform(m_destinationConnection, m_destinationEnumrator, uerConnection, m_projectAttribute);
@@ -412,7 +412,7 @@ namespace MsgToOffice365
                 m_InformationDetails.jobScheduleInfo = jobScheduleInfo;
                 // jobType is set on page 1, so this cast holds only for the Msg-to-Office365
                 // module.
-                if (m_InformationDetails.jobType == CCommonClass.CModules.MSG_TO_OFFICE365)
+                if (m_InformationDetails.jobType == CCommonClass.CModules.MSGEML_To_OFFICE365)
                 {
                     MsgToOffice365Implementation.CMsgToOffice365MappingDetails mappingDtls = (MsgToOffice365Implementation.CMsgToOffice365MappingDetails)m_mappingDetails;
                     mappingDtls.setDestinationObject(m_SelectedDestinationObject);

@@ -32,7 +32,7 @@ namespace MsgToOffice365
                 // Only Office365Profile creates a page. For any other module m_form keeps its
                 // previous value, which is null if none was ever set, and the calls below then
                 // throw into their catch blocks.
-                if (m_SelectedModule == CCommonClass.CModules.Office365Profile)
+                if (m_SelectedModule == CCommonClass.CModules.MSGEML_To_OFFICE365)
                 {
                     m_form = new CUserControlOffice365Authentication();
                     showform(m_form);
