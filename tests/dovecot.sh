@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts Debian's dovecot as a throwaway IMAP server for runs and tests: 127.0.0.1, port 10143
 # (plain, LOGIN allowed without TLS) and port 10993 (implicit TLS, self-signed certificate
-# cert.pem), users user1..user4 with password pass1234, everything under /tmp/rensatec-dovecot.
+# cert.pem), users user1..user9 with password pass1234, everything under /tmp/rensatec-dovecot.
 # Running it again restarts its own instance. Exits once the server listens.
 set -u
 D=${RENSATEC_DOVECOT_DIR:-/tmp/rensatec-dovecot}
@@ -13,7 +13,7 @@ fi
 [ -f "$D/cert.pem" ] || openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=127.0.0.1 \
   -addext "subjectAltName=IP:127.0.0.1,DNS:127.0.0.1,DNS:localhost" -keyout "$D/key.pem" -out "$D/cert.pem" 2>/dev/null || exit 1
 : > "$D/users"
-for u in user1 user2 user3 user4; do echo "$u:{PLAIN}pass1234::::::" >> "$D/users"; done
+for u in user1 user2 user3 user4 user5 user6 user7 user8 user9; do echo "$u:{PLAIN}pass1234::::::" >> "$D/users"; done
 uid=$(id -u); gid=$(id -g); me=$(id -un)
 # dovecot refuses mail access as root and root as its login user; root runs use its own users.
 if [ "$uid" = 0 ]; then uid=$(id -u dovecot); gid=$(id -g dovecot); chown -R dovecot: "$D/mail"; users=""
