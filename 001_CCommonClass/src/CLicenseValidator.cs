@@ -191,7 +191,8 @@ namespace CCommonClass
 
                 /* There are certain characters that are not allowed in a filename. Although maintaining the list is trivial, 
                  * it is undocumented and may change in the future. We will replace the illegal characters in a filename with '_'.*/
-                strNewName = Path.GetInvalidFileNameChars().Aggregate(strNewName, (current, c) => current.Replace(c.ToString(), "_")); ;
+                // The backslash is added because Mono's list lacks it (Windows has it); a shifted 'Z' is one.
+                strNewName = Path.GetInvalidFileNameChars().Concat(new[] { '\\' }).Aggregate(strNewName, (current, c) => current.Replace(c.ToString(), "_")); ;
                 strName = strNewName;
             }
             catch (Exception ex)

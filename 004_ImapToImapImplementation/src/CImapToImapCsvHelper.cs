@@ -133,6 +133,12 @@ namespace ImapToImapImplementation
                             using (var reader = new StreamReader(fileDialogObj.FileName))
                             using (var csv = new CsvReader(reader, config, false))
                             {
+                                // CsvHelper 15 binds [Name] members by header name even when there is no header
+                                // record, and then throws; the columns are bound by position instead.
+                                foreach (var memberMap in csv.Configuration.AutoMap<CImaptoImapCsvHeaderHelper>().MemberMaps)
+                                {
+                                    memberMap.Data.IsNameSet = false;
+                                }
                                 // Records are mapped by column position, so the column order in
                                 // the helper class must match the file.
                                 m_mappingDetails = csv.GetRecords<CImaptoImapCsvHeaderHelper>().ToList();

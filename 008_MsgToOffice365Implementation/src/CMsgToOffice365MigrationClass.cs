@@ -450,11 +450,12 @@ namespace MsgToOffice365Implementation
                                             }
                                         }
 
-                                        if (((CSource_FilterObject)sourceFilter).GetSkipIncrementalCheck() && Convert.ToInt32(strSessionId) > 1)
+                                        if (((CSource_FilterObject)sourceFilter).GetSkipIncrementalCheck())
                                         {
                                             CEmail emailObj = new CEmail();
 
-                                            if (isAllReadyMigrated)
+                                            // The first session only records what it migrates; later sessions skip it.
+                                            if (isAllReadyMigrated && Convert.ToInt32(strSessionId) > 1)
                                             {
                                                 if (!IsMessageExist(writeMigCentralDb, mesg.InternetMessageId?.ToString()))
                                                 {
@@ -528,7 +529,7 @@ namespace MsgToOffice365Implementation
                                 else
                                 {
                                     strErrorMessage = strErrorMessage + "\r\n" + strError;
-                                    objLogs.WriteMigrationLogs("Error occured while reading file : " + mesg.InternetMessageId?.ToString() + "Error:" + strError);
+                                    objLogs.WriteMigrationLogs("Error occured while reading file : " + mesg?.InternetMessageId?.ToString() + "Error:" + strError);
                                     UpdateMigrationSummary(new CMigratingFolderDetail() { SourceFolder = strSourceFolder, ProcessedItems = nProcessedCount.ToString(), Remark = "Error occured while reading file " +strError, status = "Running" }, "Running", strProjectId, strJobId, strSessionId);
                                 }
                             }
@@ -630,6 +631,8 @@ namespace MsgToOffice365Implementation
             catch (Exception ex)
             {
                 strErrorMessage = ex.Message;
+                // A file that cannot be read gives no message, so the callers report it.
+                mapiMessageObj = null;
             }
         }
 
@@ -672,8 +675,9 @@ namespace MsgToOffice365Implementation
             try
             {
                 string strRootDrive = Directory.GetDirectoryRoot(strFolderPath);
-                strFolderPath = strFolderPath.Replace(strRootDrive, "");
-                List<string> folderPathList = strFolderPath.Split('\\').ToList();
+                // Only the leading root is cut ("C:\" or "/"); the rest splits on the system's separator.
+                strFolderPath = strFolderPath.Substring(strRootDrive.Length);
+                List<string> folderPathList = strFolderPath.Split('\\', Path.DirectorySeparatorChar).ToList();
                 CSource_FilterObject SourceFilterObj = (CSource_FilterObject)sourceFilter;
                 bool isFullHirerchySeparateCheck = SourceFilterObj.GetFullHirerachySeparateCheck();
                 if (isFullHirerchySeparateCheck == true)

@@ -173,6 +173,12 @@ namespace ImapToOffice365Implementation
                             {
                                 using (var csv = new CsvReader(reader, csvConfiguration))
                                 {
+                                    // CsvHelper 15 binds [Name] members by header name even when there is no header
+                                    // record, and then throws; the columns are bound by position instead.
+                                    foreach (var memberMap in csv.Configuration.AutoMap<CImapToO365CsvHeaderHelper>().MemberMaps)
+                                    {
+                                        memberMap.Data.IsNameSet = false;
+                                    }
                                     m_mappingDetails = csv.GetRecords<CImapToO365CsvHeaderHelper>().ToList();
                                 }
                             }

@@ -138,7 +138,7 @@ namespace PstToOffice365
             {
                 if (!string.IsNullOrEmpty(m_CredtionalInfo.AccessToken))
                 {
-                    string strProcessRequest = "GroupMailBox";
+                    string strProcessRequest = "GroupMailbox";
                     string strError = "";
                     Cloadingform cloadingform = new Cloadingform(strProcessRequest, m_CredtionalInfo, null, m_projectAttribute);
                     cloadingform.ShowDialog();
@@ -460,6 +460,12 @@ namespace PstToOffice365
                             {
                                 using (var csvReader = new CsvReader(stream, csvConfiguration, false))
                                 {
+                                    // CsvHelper 15 binds [Name] members by header name even when there is no header
+                                    // record, and then throws; the columns are bound by position instead.
+                                    foreach (var memberMap in csvReader.Configuration.AutoMap<CImportHelper>().MemberMaps)
+                                    {
+                                        memberMap.Data.IsNameSet = false;
+                                    }
                                     lisImportHelper = csvReader.GetRecords<CImportHelper>().ToList();
                                 }
                             }

@@ -57,7 +57,7 @@ namespace DrabeRa
             toolHeadinglabel.Text = m_strMessageTitle;
             this.Text = m_projectAttribute.GetWizardTitle();
             // The index comes from the project attribute and must be within the image list.
-            Bitmap iconBmp = new Bitmap(imageListCompanyIcon.Images[m_projectAttribute.GetIconIndex()], new System.Drawing.Size(48, 48));
+            Bitmap iconBmp = new Bitmap(imageListCompanyIcon.Images[(int)m_projectAttribute.GetIconIndex()], new System.Drawing.Size(48, 48));
             IntPtr iconHandle = iconBmp.GetHicon();
             this.Icon = Icon.FromHandle(iconHandle);
         }

@@ -128,12 +128,12 @@ namespace DrabeRa
                 else if (stringTempModule == "GMAIL_to_ZOHO".ToLower())
                 {
                     ModuleName = "Gmail to Zoho";
-                    strModuleGuid = m_projectAttribute.GetGmail_ZohoModuleName();
+                    strModuleGuid = m_projectAttribute.GetGmail_ZohoModuleGuid();
                 }
                 else if (stringTempModule == "ZOHO_to_GMAIL".ToLower())
                 {
                     ModuleName = "Zoho to Gmail";
-                    strModuleGuid = m_projectAttribute.GetZoho_GmailModuleName();
+                    strModuleGuid = m_projectAttribute.GetZoho_GmailModuleGuid();
                 }
                 else if (stringTempModule == "ZOHO_to_OFFICE365".ToLower())
                 {

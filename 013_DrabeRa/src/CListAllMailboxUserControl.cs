@@ -396,6 +396,12 @@ namespace DrabeRa
                         {
                             using (var csv = new CsvReader(reader, config, false))
                             {
+                                // CsvHelper 15 binds [Name] members by header name even when there is no header
+                                // record, and then throws; the columns are bound by position instead.
+                                foreach (var memberMap in csv.Configuration.AutoMap<CO365ImportHelper>().MemberMaps)
+                                {
+                                    memberMap.Data.IsNameSet = false;
+                                }
                                 CO365ImportHelperlist = csv.GetRecords<CO365ImportHelper>().ToList();
                             }
                         }

@@ -76,6 +76,11 @@ namespace ReadWriteXml
                         {
                             enumEnumJobState = EnumJobState.CompletedWithRemarks;
                         }
+                        // The stop request of the job list, which every engine's poll waits for.
+                        else if (strValue == EnumJobState.Stopping.ToString())
+                        {
+                            enumEnumJobState = EnumJobState.Stopping;
+                        }
                     }
 				}
 			}

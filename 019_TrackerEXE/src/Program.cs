@@ -156,8 +156,8 @@ namespace TrackerEXE
                     // keeps its old value.
                     readWriteObj.WriteOrUpdateJobStatus(CCommonClass.EnumJobState.stopped, strProjectGuid, strJobGuid);
 
-                    CReadWriteBackupSummary readWriteObjOfBackupSummary = new CReadWriteBackupSummary();
-                    readWriteObjOfBackupSummary.UpdateFolderStatusOfLastRun(strProjectGuid, strJobGuid, "Abnormally Stop while Processing");
+                    CReadWriteMigrationSummary readWriteObjOfBackupSummary = new CReadWriteMigrationSummary();
+                    readWriteObjOfBackupSummary.updateLastMigrationSummary(strProjectGuid, strJobGuid, "Abnormally Stop while Processing");
              
 
                 }

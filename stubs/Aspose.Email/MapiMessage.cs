@@ -259,7 +259,7 @@ namespace Aspose.Email.Mapi
 
         static MapiMessage FromMime(MimeMessage mime, bool bIsDraft)
         {
-            MapiMessage message = new MapiMessage { m_Mime = mime };
+            MapiMessage message = new MapiMessage { m_Mime = mime, MessageClass = ClassOf(mime) };
             message.Subject = mime.Subject;
             message.Body = mime.TextBody;
             message.BodyHtml = mime.HtmlBody;
@@ -301,6 +301,22 @@ namespace Aspose.Email.Mapi
                 }
             }
             return message;
+        }
+
+        /// <summary>The message class MIME content maps to: delivery and read reports, meeting requests and
+        /// cancellations, S/MIME; anything else is IPM.Note.</summary>
+        static string ClassOf(MimeMessage mime)
+        {
+            if (mime.Body is MultipartReport report)
+                return string.Equals(report.ReportType, "disposition-notification", StringComparison.OrdinalIgnoreCase) ? "REPORT.IPM.Note.IPNRN"
+                     : mime.BodyParts.OfType<MessageDeliveryStatus>().Any(s => s.StatusGroups.Any(g => string.Equals(g["Action"]?.Trim(), "failed", StringComparison.OrdinalIgnoreCase))) ? "REPORT.IPM.Note.NDR"
+                     : "REPORT.IPM.Note.DR";
+            string strMethod = mime.BodyParts.FirstOrDefault(p => p.ContentType.IsMimeType("text", "calendar"))?.ContentType.Parameters["method"]?.ToUpperInvariant();
+            if (strMethod == "REQUEST")
+                return "IPM.Schedule.Meeting.Request";
+            if (strMethod == "CANCEL")
+                return "IPM.Schedule.Meeting.Canceled";
+            return mime.Body is MimeKit.Cryptography.MultipartSigned ? "IPM.Note.SMIME.MultipartSigned" : mime.Body is MimeKit.Cryptography.ApplicationPkcs7Mime ? "IPM.Note.SMIME" : "IPM.Note";
         }
 
         static void AddRecipients(MapiMessage message, InternetAddressList addresses, MapiRecipientType type)

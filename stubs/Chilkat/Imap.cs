@@ -245,18 +245,23 @@ namespace Chilkat
             return m_Folder;
         }
 
+        /// <summary>Calls on one object from several threads run one at a time, as the library's do
+        /// (MailKit's client takes one command at a time).</summary>
         bool Run(string method, Action action)
         {
-            try
+            lock (m_Client)
             {
-                action();
-                LastErrorText = string.Empty;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                LastErrorText = method + ": " + ex.Message;
-                return false;
+                try
+                {
+                    action();
+                    LastErrorText = string.Empty;
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    LastErrorText = method + ": " + ex.Message;
+                    return false;
+                }
             }
         }
     }

@@ -1477,7 +1477,7 @@ namespace GraphHandler
             "archive",
         "clutter",
         "conflicts",
-        "deleted items",
+        "deleteditems",
         "drafts",
         "inbox",
         "junkemail",
