@@ -76,7 +76,7 @@ namespace Tests
         }
 
         /// <summary>Writes the project, the job and its JobInfo.xml as 015's CParentWizard does (SetJobDetails, writeXml).</summary>
-        static CProjectJobId MakeJob(List<ISourceObject> sources, string strSourceType, ISourceFilter filter)
+        static CProjectJobId MakeJob(List<ISourceObject> sources, string strSourceType, ISourceFilter filter, string strSecret = Office365StandInFixture.Secret)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Msg job");
             new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Msg project", ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
@@ -95,6 +95,7 @@ namespace Tests
             CMsgToOffice365MappingDetails details = new CMsgToOffice365MappingDetails();
             details.setDestinationObject(users.Single(u => u.GetUserEmailId() == Office365StandInFixture.Alice));
             details.setSourceObjectList(sources);
+            credentials.SetClientSecret(strSecret);
             details.SetDestinationCredtionals(credentials);
             new CMsgToOfficeJobInfoWriter().writeXml(new CjobInformationDetails
             {
@@ -238,6 +239,21 @@ namespace Tests
             Assert.Equal("Type of MSG | EML is different: IPM.Appointment", first.Element("Remark").Value);
             Assert.Equal(new[] { "0", "2" }, new[] { "ProcessedFileCount", "FilteredFileCount" }.Select(x => second.Element(x).Value));
             Assert.Equal(new[] { "Completed", "Completed" }, Sessions(id).Select(s => s.MigrationStatus));
+        }
+
+        [Fact]
+        public void AWrongClientSecretFailsTheSessionAndNothingArrives()
+        {
+            string strRoot = NewRoot(out string[] under);
+            WriteMsg(strRoot, "Never");
+            CProjectJobId id = MakeJob(SelectFolders(strRoot), "Folder", Filter(), "wrong");
+
+            Run(id, "1");
+
+            Assert.Empty(Subjects(under));
+            CMigrationSession session = Sessions(id).Single();
+            Assert.Equal("Failed", session.MigrationStatus);
+            Assert.Contains("invalid_client", session.Remark);
         }
     }
 }

@@ -377,9 +377,9 @@ namespace KernelMigrationBackend_exe_
                     }
                     else
                     {
-                        // A failed connection is recorded as Failed, but the call below then
-                        // overwrites it with Completed.
+                        // A failed connection is recorded as Failed.
                         updateSessionDetail(strProjectGuid, strJobGuid, strSessionId, "Failed", strLogMessage);
+                        return;
                     }
                 }
 
