@@ -47,7 +47,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -71,7 +71,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);

@@ -74,7 +74,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -149,7 +149,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);

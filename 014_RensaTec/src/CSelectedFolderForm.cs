@@ -32,7 +32,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);

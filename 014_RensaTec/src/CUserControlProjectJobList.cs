@@ -75,7 +75,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -124,7 +124,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -150,7 +150,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -173,7 +173,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -196,7 +196,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
@@ -227,7 +227,7 @@ namespace RensaTec
                 string strErrorMsg = ex.Message;
                 while (ex.InnerException != null)
                 {
-                    strErrorMsg += ex.Message;
+                    strErrorMsg += ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
                 CLogger.GetInstance().WriteErrorLog(" " + strErrorMsg + " " + ex.StackTrace + "  " + System.DateTime.Now);
