@@ -89,9 +89,9 @@ namespace Tests
         /// Call before the click that opens a modal dialog (a form's ShowDialog or a MessageBox):
         /// handler gets the next form that shows and must close it (PerformClick on its button,
         /// or Close()). Under Mono a MessageBox is a Form too; its caption is Text and its message
-        /// MessageText(dialog).
+        /// MessageText(dialog). Disposing the returned timer stops the wait.
         /// </summary>
-        public static void OnNextDialog(Action<Form> handler)
+        public static System.Windows.Forms.Timer OnNextDialog(Action<Form> handler)
         {
             HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -107,6 +107,25 @@ namespace Tests
                 }
             };
             timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Picks strValue in a mapping grid's DestinationAccount box as a user does: the cell is made
+        /// current and opened (a click on it), the editing combo takes the value (the pick from its
+        /// list) and the edit ends (Enter). Under Mono the first edit in a new form's grid comes up
+        /// blank and ends at once (the form's BindingContext is made during it), so it is opened again,
+        /// as the user clicks again.
+        /// </summary>
+        public static void PickInGrid(DataGridView grid, int iRow, string strValue)
+        {
+            for (int i = 0; i < 2 && !(grid.EditingControl is ComboBox); i++)
+            {
+                grid.CurrentCell = grid.Rows[iRow].Cells["DestinationAccount"];
+                grid.BeginEdit(false);
+            }
+            ((ComboBox)grid.EditingControl).SelectedItem = strValue;
+            grid.EndEdit();
         }
 
         /// <summary>The message of a Mono MessageBox form.</summary>

@@ -38,8 +38,8 @@ namespace Tests
         static CProjectJobId MakeJob(string strRoot, ISourceFilter filter, params string[] users)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Job " + strRoot);
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strRoot, ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
-            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "false", CloudService = CModules.IMAP_TO_IMAP.ToString() });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strRoot, ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
+            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "", CloudService = CModules.IMAP_TO_IMAP.ToString() });
             List<IMapping> mappings = new List<IMapping>();
             for (int i = 0; i < users.Length; i += 3)
             {
@@ -68,7 +68,7 @@ namespace Tests
             {
                 jobType = CModules.IMAP_TO_IMAP, SourceType = "IMAP", DestinationType = "IMAP", TempModuleName = CTempModules.IMAP_TO_IMAP.ToString(),
                 mappingDetails = details, sourceFilter = filter,
-                jobScheduleInfo = new CJobScheduleInfo { DeleteStatus = "false", CreationDate = DateTime.Now.ToString(), JobSummary = "" },
+                jobScheduleInfo = new CJobScheduleInfo { DeleteStatus = "", CreationDate = DateTime.Now.ToString(), JobSummary = "" },
             }, id);
             return id;
         }

@@ -44,7 +44,7 @@ namespace Tests
         CProjectJobId MakeJob(string strRoot, ISourceFilter filter, string strDestination)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Job " + strRoot);
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strRoot, ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strRoot, ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
             new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "", CloudService = CModules.IMAP_TO_OFFICE365.ToString() });
             ISourceCredtional source = new CImapToO365SourceCredtional();
             source.SetHostName("127.0.0.1"); source.SetPort(iPort.ToString()); source.SetUserEmail(strSource); source.SetPassword("pass1234");

@@ -109,8 +109,25 @@ namespace Tests
             Assert.Equal("Completed", mailbox.Element("Status").Value);
         }
 
+        /// <summary>The IMAP dialog of the button: dovecot's strUser, Connect; false (and the dialog
+        /// cancelled) when Connect does not close it with OK.</summary>
+        static bool ConnectImap(Control page, string strButton, string strUser)
+        {
+            bool bConnected = false;
+            OnNextDialog(imap =>
+            {
+                Type(imap, "tbHostName", "127.0.0.1", "tbPort", "10993", "tbUserName", strUser, "tbPassword", strPassword);
+                Click(imap, "btnConnect");
+                bConnected = imap.DialogResult == DialogResult.OK;
+                if (!bConnected)
+                    Click(imap, "btnCancel");
+            });
+            Click(page, strButton);
+            return bConnected;
+        }
+
         [Fact]
-        public void ImapToImapJobFromAnImportedCsvIsWrittenRegisteredAndRun()
+        public void ImapToImapJobFromTheImapDialogsIsExportedImportedWrittenRegisteredAndRun()
         {
             string strFolder = Path.Combine(Path.GetTempPath(), "wizard13-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(strFolder);
@@ -119,16 +136,19 @@ namespace Tests
                 "Source Server Name / IP,Source UserEmail / Login Id,Source Password,Source Port Number,Destination Server Name / IP,Destination UserEmail / Login Id,Destination Password,Destination Port Number",
                 $"127.0.0.1,{strImapSource},{strPassword},10993,127.0.0.1,{strImapDestination},{strPassword},10993",
             };
-            File.WriteAllLines(Path.Combine(strFolder, "mapping.csv"), csv);
             CProjectJobId id = NewJob("Wizard IMAP to IMAP");
             List<string> messages = new List<string>();
 
             DialogResult result = Wizard(CModules.IMAP_TO_IMAP, CTempModules.IMAP_TO_IMAP, id, (wizard, page) =>
             {
-                OnNextDialog(open => { OnNextDialog(box => { messages.Add(GuiDriver.MessageText(box)); box.Close(); }); OpenFile(open, Path.Combine(strFolder, "mapping.csv")); });
-                Click(page, "btnImportMappingCsv");
+                Assert.True(ConnectImap(page, "btnAddSource", strImapSource));
+                Assert.True(ConnectImap(page, "btnAddDestination", strImapDestination));
+                GuiDriver.PickInGrid(GuiDriver.Find<DataGridView>(page, "showMappingdg"), 0, strImapDestination);
                 OnNextDialog(browse => { OnNextDialog(box => { messages.Add(GuiDriver.MessageText(box)); box.Close(); }); ChooseFolder(browse, strFolder); });
                 Click(page, "btnExportlisttoCsv");
+                // The exported list, imported again, keeps the same mapping.
+                OnNextDialog(open => { OnNextDialog(box => { messages.Add(GuiDriver.MessageText(box)); box.Close(); }); OpenFile(open, Directory.GetFiles(strFolder).Single()); });
+                Click(page, "button3");
                 // IMAP to IMAP has no type page: the folders are enumerated and reviewed.
                 Next(wizard, 0);
                 Next(wizard, 2);
@@ -136,7 +156,7 @@ namespace Tests
             });
 
             Assert.Equal(DialogResult.OK, result);
-            Assert.Equal("CSV Imported successfully.", messages[0]);
+            Assert.Equal("CSV Imported successfully.", messages.Last());
             Assert.Equal(csv, File.ReadAllLines(Directory.GetFiles(strFolder, "Exported_ImaptoImap_Csv_*.csv").Single()));
             string strError = string.Empty;
             IMapping mapping = new CImapToImapJobfactory(id).GetMappings(ref strError).Single();
@@ -172,12 +192,7 @@ namespace Tests
                     Click(office365, "btnOk");
                 });
                 Click(page, "btnAddDestination");
-                // The user picks Alice in the source's destination box. Mono's DataGridView never
-                // raises CurrentCellDirtyStateChanged, which .NET's raises on that pick.
-                DataGridView grid = GuiDriver.Find<DataGridView>(page, "showMappingdg");
-                grid.CurrentCell = grid.Rows[0].Cells[1];
-                grid.CurrentCell.Value = Office365StandInFixture.Alice;
-                typeof(DataGridView).GetMethod("OnCurrentCellDirtyStateChanged", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+                GuiDriver.PickInGrid(GuiDriver.Find<DataGridView>(page, "showMappingdg"), 0, Office365StandInFixture.Alice);
                 Next(wizard, 0);
                 Next(wizard, 1);
                 Next(wizard, 2);

@@ -109,20 +109,24 @@ namespace Tests
         }
 
         /// <summary>File > Add Job with each route picked on CFormAddJob, and a home-page tile that
-        /// picks its own route, each reach their wizard with a new job of the recent project.</summary>
+        /// picks its own route, each reach their wizard with a new job of the recent project; Back on
+        /// the wizard's first page closes it without asking.</summary>
         [Fact]
         public void AddJobOpensTheWizardOfEachRoute()
         {
             string strProjectId = Guid.NewGuid().ToString();
             new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Jobs " + strProjectId.Substring(0, 8), ProjectGuid = strProjectId, DeleteStatus = "" });
-            List<string> wizards = new List<string>();
+            List<string> wizards = new List<string>(), prompts = new List<string>();
             Action<Form> closeWizard = wizard =>
             {
                 CProjectJobId id = GuiDriver.Field<CProjectJobId>(wizard, "m_projectJobId");
                 Assert.Equal(strProjectId, id.m_strProjectId);
                 wizards.Add(wizard.GetType().Name + " " + GuiDriver.Field<CModules>(wizard, "m_SelectedModule") + " " + id.m_strJobName);
-                wizard.GetType().GetField("bisClosed").SetValue(wizard, true);
-                wizard.Close();
+                // A "Do you want to close?" prompt is kept and answered Yes.
+                using (GuiDriver.OnNextDialog(box => { prompts.Add(GuiDriver.MessageText(box)); box.DialogResult = DialogResult.Yes; }))
+                {
+                    Click(wizard, "btnBack");
+                }
             };
             WithMainWindow(main =>
             {
@@ -155,6 +159,7 @@ namespace Tests
                 "CImapParentWizard IMAP_TO_OFFICE365 Job4",
                 "CImapParentWizard IMAP_TO_IMAP Tile",
             }, wizards);
+            Assert.Empty(prompts);
         }
 
         /// <summary>The status bar shows the trial; the licence menus go to the licensing stand-in,

@@ -79,7 +79,7 @@ namespace Tests
         static CProjectJobId MakeJob(List<ISourceObject> sources, string strSourceType, ISourceFilter filter, string strSecret = Office365StandInFixture.Secret)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Msg job");
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Msg project", ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Msg project", ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
             new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "", CloudService = CModules.MSGEML_To_OFFICE365.ToString() });
 
             CDestination_CredtionalObject credentials = new CDestination_CredtionalObject();

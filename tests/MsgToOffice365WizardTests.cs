@@ -56,7 +56,7 @@ namespace Tests
         /// <summary>Shows the wizard for a new job of a new project and picks strSource on the first page.</summary>
         static CParentWizard OpenWizard(CProjectJobId id, string strSource)
         {
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Msg wizard project", ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Msg wizard project", ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
             CParentWizard wizard = new CParentWizard(CPathHandle.GetLicensePath(), false, CModules.MSGEML_To_OFFICE365, CTempModules.ADD_JOB_FOR_MSG_TO_OFFICE365, id, Path.GetTempPath());
             wizard.Show();
             Application.DoEvents();

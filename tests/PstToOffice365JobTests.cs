@@ -94,8 +94,8 @@ namespace Tests
         static CProjectJobId MakeJob(string strName, string strUser, string strSecret, CFilters filter)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), strName);
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strName, ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
-            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = strName, JobGuid = id.m_strJobId, DeleteStatus = "false", CloudService = CModules.PSTOST_To_OFFICE365.ToString() });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strName, ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
+            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = strName, JobGuid = id.m_strJobId, DeleteStatus = "", CloudService = CModules.PSTOST_To_OFFICE365.ToString() });
             CMapping mapping = new CMapping
             {
                 SourceDetail = new CSource { SourcePath = s_strPst, SourcePstId = s_strPst },
@@ -236,8 +236,8 @@ namespace Tests
         static CProjectJobId MakeImapJob(string strFolder)
         {
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Imap " + strFolder);
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strFolder, ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
-            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "false", CloudService = CModules.IMAP_TO_IMAP.ToString() });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project " + strFolder, ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
+            new CReadWriteProjectJobs().WriteProjectJob(id.m_strProjectId, new CJobDetail { JobName = id.m_strJobName, JobGuid = id.m_strJobId, DeleteStatus = "", CloudService = CModules.IMAP_TO_IMAP.ToString() });
             ISourceCredtional source = new CImapToImapSourceCredtional();
             source.SetHostName("127.0.0.1"); source.SetPort("10993"); source.SetUserEmail("user5"); source.SetPassword("pass1234");
             ISourceObject sourceObject = new CImaptoImapSourceObject();
@@ -262,7 +262,7 @@ namespace Tests
             {
                 jobType = CModules.IMAP_TO_IMAP, SourceType = "IMAP", DestinationType = "IMAP", TempModuleName = CTempModules.GMAIL_TO_ZOHO.ToString(),
                 mappingDetails = details, sourceFilter = filter,
-                jobScheduleInfo = new CJobScheduleInfo { DeleteStatus = "false", CreationDate = DateTime.Now.ToString(), JobSummary = "" },
+                jobScheduleInfo = new CJobScheduleInfo { DeleteStatus = "", CreationDate = DateTime.Now.ToString(), JobSummary = "" },
             }, id);
             return id;
         }

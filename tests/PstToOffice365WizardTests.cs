@@ -67,7 +67,7 @@ namespace Tests
             MakePst(s_strPst);
             File.Copy(s_strPst, s_strSecondPst, true);
             CProjectJobId id = new CProjectJobId(Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "Pst wizard job");
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Pst wizard project", ProjectGuid = id.m_strProjectId, DeleteStatus = "false" });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Pst wizard project", ProjectGuid = id.m_strProjectId, DeleteStatus = "" });
             string strWrongSecret = null, strConnected = null, strLimit = null;
             DialogResult result = DialogResult.None;
 
@@ -103,10 +103,8 @@ namespace Tests
                     });
                     Click(source, "btnAddDestination");
                     DataGridView grid = GuiDriver.Find<DataGridView>(source, "showMappingdg");
-                    foreach (DataGridViewRow row in grid.Rows)
-                    {
-                        row.Cells["DestinationAccount"].Value = Office365StandInFixture.Alice;
-                    }
+                    GuiDriver.PickInGrid(grid, 0, Office365StandInFixture.Alice);
+                    GuiDriver.PickInGrid(grid, 1, Office365StandInFixture.Alice);
 
                     // Two PSTs are over the trial's one; the second is removed and the page advances.
                     GuiDriver.OnNextDialog(box => { strLimit = GuiDriver.MessageText(box); box.Close(); });

@@ -222,8 +222,8 @@ namespace PstToOffice365
                     {
                         return;
                     }
-                    DialogResult = System.Windows.Forms.DialogResult.OK;
                     bisClosed = true;
+                    DialogResult = System.Windows.Forms.DialogResult.OK;
                     Close();
                 }
             }
@@ -411,8 +411,8 @@ namespace PstToOffice365
                 // does not ask for confirmation.
                 if (m_nPageIndex == 0)
                 {
-                    DialogResult = System.Windows.Forms.DialogResult.Cancel;
                     bisClosed = true;
+                    DialogResult = System.Windows.Forms.DialogResult.Cancel;
                     Close();
                     return;
                 }
@@ -506,8 +506,8 @@ namespace PstToOffice365
                     return;
                 }
                 // Setting bisClosed before Close makes the nested close skip the prompt.
-                DialogResult = DialogResult.OK;
                 bisClosed = true;
+                DialogResult = DialogResult.OK;
                 Close();
 
             }

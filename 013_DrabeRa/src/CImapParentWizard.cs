@@ -341,8 +341,8 @@ namespace DrabeRa
 
                     // bisClosed is set before Close so that FormClosing skips the confirmation
                     // prompt.
-                    this.DialogResult = DialogResult.OK;
                     this.bisClosed = true;
+                    this.DialogResult = DialogResult.OK;
                     Close();
 
                 }
@@ -503,8 +503,8 @@ namespace DrabeRa
                 // Back on the first page closes the wizard with Cancel and skips the close prompt.
                 if (m_nPageIndex == 0)
                 {
-                    this.DialogResult = DialogResult.Cancel;
                     this.bisClosed = true;
+                    this.DialogResult = DialogResult.Cancel;
                     Close();
                     return;
                 }
@@ -573,8 +573,8 @@ namespace DrabeRa
                     return;
                 }
 
-                this.DialogResult = DialogResult.OK;
                 this.bisClosed = true;
+                this.DialogResult = DialogResult.OK;
                 // bisClosed is set first, so the FormClosing raised again by this Close returns at
                 // once instead of prompting a second time.
                 Close();

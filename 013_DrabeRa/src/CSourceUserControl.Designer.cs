@@ -361,6 +361,8 @@ namespace DrabeRa
             this.showMappingdg.Size = new System.Drawing.Size(896, 164);
             this.showMappingdg.TabIndex = 11;
             this.showMappingdg.CurrentCellDirtyStateChanged += new System.EventHandler(this.showMappingdg_CurrentCellDirtyStateChanged);
+            // Mono's grid never raises CurrentCellDirtyStateChanged; it raises CellValueChanged once the pick is committed.
+            this.showMappingdg.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.showMappingdg_CurrentCellDirtyStateChanged);
             this.showMappingdg.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.showMappingdg_EditingControlShowing);
             // 
             // SourceMailbox

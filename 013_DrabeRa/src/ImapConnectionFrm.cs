@@ -85,7 +85,6 @@ namespace DrabeRa
                     {
                         m_DestinationObject = new CImapToImapDestinationObject();
                         m_DestinationObject.setUserEmailId(strUserName);
-                        m_DestinationObject.SetUserName(strUserName);
                         m_DestinationObject.SetSelected(true);
                         m_DestinationObject.SetDestinationCredtional(destinationCredtionals);
                     }

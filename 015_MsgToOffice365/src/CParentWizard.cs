@@ -176,8 +176,8 @@ namespace MsgToOffice365
                 // FormClosing does not ask for confirmation.
                 if (m_nPageIndex == 0)
                 {
-                    DialogResult = DialogResult.Cancel;
                     bisClosed = true;
+                    DialogResult = DialogResult.Cancel;
                     this.Close();
                     return;
                 }
@@ -230,8 +230,8 @@ namespace MsgToOffice365
                     {
                         // A confirmed close reports OK, not Cancel. The flag stops the nested
                         // Close from prompting again.
-                        DialogResult = DialogResult.OK;
                         bisClosed = true;
+                        DialogResult = DialogResult.OK;
                         this.Close();
                     }
 
@@ -380,8 +380,8 @@ namespace MsgToOffice365
                     {
                         return;
                     }
-                    this.DialogResult = DialogResult.OK;
                     bisClosed = true;
+                    this.DialogResult = DialogResult.OK;
                     Close();
                 }
             }
