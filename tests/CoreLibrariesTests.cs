@@ -18,8 +18,8 @@ namespace Tests
         public void ProjectAndJobAreWrittenAndReadBack()
         {
             string strProjectId = NewId(), strJobId = NewId();
-            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project A", ProjectGuid = strProjectId, DeleteStatus = "false" });
-            new CReadWriteProjectJobs().WriteProjectJob(strProjectId, new CJobDetail { JobName = "Job A", JobGuid = strJobId, DeleteStatus = "false", CloudService = CModules.IMAP_TO_IMAP.ToString() });
+            new CReadWriteProjectInfo().WriteProjectInfo(new CProjectDetail { ProjectName = "Project A", ProjectGuid = strProjectId, DeleteStatus = "" });
+            new CReadWriteProjectJobs().WriteProjectJob(strProjectId, new CJobDetail { JobName = "Job A", JobGuid = strJobId, DeleteStatus = "", CloudService = CModules.IMAP_TO_IMAP.ToString() });
 
             Assert.Contains(new CReadWriteProjectInfo().ReadProjectInfo(), p => p.ProjectGuid == strProjectId && p.ProjectName == "Project A");
             CJobDetail job = new CReadWriteProjectJobs().ReadProjectJob(strProjectId).Single();
@@ -27,7 +27,7 @@ namespace Tests
             Assert.Equal("IMAP_TO_IMAP", job.CloudService);
 
             Assert.True(new CReadWriteProjectJobs().RemoveJob(strProjectId, strJobId));
-            Assert.DoesNotContain(new CReadWriteProjectJobs().ReadProjectJob(strProjectId), j => j.JobGuid == strJobId && j.DeleteStatus == "false");
+            Assert.DoesNotContain(new CReadWriteProjectJobs().ReadProjectJob(strProjectId), j => j.JobGuid == strJobId && j.DeleteStatus == "");
         }
 
         [Fact]
@@ -39,12 +39,17 @@ namespace Tests
             Assert.Equal("2", history.GetSessionId(strProjectId, strJobId));
 
             history.WriteJobHistory(new CMigrationSession { StartDateTime = DateTime.Now.ToString(), MigrationStatus = "Running" }, strProjectId, strJobId, 2);
+            // The engines mark a mailbox or PST in progress as Running.
+            new CReadWriteMigrationSummary().WriteMigrationSummary(strProjectId, strJobId, 2, new CMigrationSummary { SelectedPstPath = "a.pst", Status = "Running" });
             new TrackUnExpectedCondition.CLastExe().CheckLastSessionStatus(strProjectId, strJobId);
 
             var sessions = new System.Collections.Generic.List<CMigrationSession>();
             history.ReadJobHistory(sessions, strProjectId, strJobId);
             Assert.Equal("Abnormally Terminated", sessions.Single().MigrationStatus);
             Assert.Equal(EnumJobState.Failed, new CReadWriteJobStatus().ReadJobStatus(strProjectId, strJobId));
+            var summaries = new System.Collections.Generic.List<CMigrationSummary>();
+            new CReadWriteMigrationSummary().ReadMigrationSummary(summaries, strProjectId, strJobId, 2);
+            Assert.Equal("Abnormally stop while processing ", summaries.Single().Status);
         }
 
         [Fact]

@@ -183,6 +183,10 @@ namespace Tests
             Assert.StartsWith("1,", File.ReadAllLines(strCsv)[4]);
             Assert.Contains("was not found", messages[1]);
             Assert.Equal("Deleted", new CReadWriteProjectJobs().ReadProjectJob(strProjectId).Single(j => j.JobGuid == id.m_strJobId).DeleteStatus);
+            using (TaskService taskService = new TaskService())
+            {
+                Assert.Null(taskService.FindTask(id.m_strJobId));
+            }
         }
     }
 }

@@ -218,8 +218,12 @@ namespace RensaTec
                     return;
                 }
                 // The job stays in the file with DeleteStatus "Deleted", as CanProjectDelete and
-                // the reports read it.
+                // the reports read it; its scheduled task goes, so it no longer runs.
                 new CReadWriteProjectJobs().RemoveJob(m_strProjectGuid, jobDetail.JobGuid);
+                using (TaskService taskService = new TaskService())
+                {
+                    taskService.RootFolder.DeleteTask(jobDetail.JobGuid, false);
+                }
                 LoadJobs();
             }
             catch (Exception ex)

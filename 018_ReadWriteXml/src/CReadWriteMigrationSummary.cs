@@ -439,7 +439,7 @@ namespace ReadWriteXml
 		}
 
 		/// <summary>
-		/// Sets every record still marked "migrating", in any case, to Status, and sets the job
+		/// Sets every record still marked "Running", in any case, to Status, and sets the job
 		/// status when Status is not empty. The latest session is found through the history file.
 		/// </summary>
 		public void updateLastMigrationSummary(string strProjectGuid, string strJobGuid, string Status)
@@ -492,7 +492,7 @@ namespace ReadWriteXml
 								{
 									// A record missing Status throws and stops the whole update,
 									// so nothing is saved.
-									if (oXelementMigratedPst.Element("Status").Value.ToLower() == "migrating")
+									if (oXelementMigratedPst.Element("Status").Value.ToLower() == "running")
 									{
 										oXelementMigratedPst.Element("Status").Value = Status;
 									}

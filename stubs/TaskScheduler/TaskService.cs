@@ -1,8 +1,8 @@
 // Stand-in for the TaskScheduler package (Microsoft.Win32.TaskScheduler), which only drives the
-// Windows Task Scheduler service. It has the members the wizards call: a registered task is kept as
-// an XML file named after the task in a per-user folder (<local application data>/TaskScheduler/Tasks),
-// and Task.Run starts the task's action, a .exe under mono when not on Windows. Triggers are stored,
-// not fired.
+// Windows Task Scheduler service. It has the members the wizards and the job list call: a registered
+// task is kept as an XML file named after the task in a per-user folder (<local application
+// data>/TaskScheduler/Tasks), DeleteTask removes that file, and Task.Run starts the task's action, a
+// .exe under mono when not on Windows. Triggers are stored, not fired.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -86,6 +86,17 @@ namespace Microsoft.Win32.TaskScheduler
                 new XmlSerializer(typeof(TaskDefinition)).Serialize(stream, definition);
             }
             return new Task(strName, definition);
+        }
+
+        /// <summary>Removes the stored task; a missing one throws only when exceptionOnNotExists.</summary>
+        public void DeleteTask(string name, bool exceptionOnNotExists = true)
+        {
+            string strFile = Path.Combine(TaskService.TasksFolder, name.TrimStart('\\') + ".xml");
+            if (!File.Exists(strFile) && exceptionOnNotExists)
+            {
+                throw new FileNotFoundException("The task was not found.", name);
+            }
+            File.Delete(strFile);
         }
     }
 
