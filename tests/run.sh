@@ -7,7 +7,7 @@ dotnet build RensaTec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 bash tests/dovecot.sh || exit 1
 cd tests/bin
 rm -rf Setting Log DupDb
-MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Tests.dll -noshadow -parallel none | tee /tmp/xunit.out
+MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Tests.dll -noshadow -appdomains denied -parallel none | tee /tmp/xunit.out
 rc=${PIPESTATUS[0]}
 total=$(grep -oP 'Total: \K[0-9]+' /tmp/xunit.out | tail -1)
 failed=$(grep -oP 'Failed: \K[0-9]+' /tmp/xunit.out | tail -1)
