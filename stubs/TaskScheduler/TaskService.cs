@@ -39,6 +39,12 @@ namespace Microsoft.Win32.TaskScheduler
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TaskScheduler", "Tasks"); }
         }
 
+        /// <summary>The file that keeps the task of a path such as "\\name".</summary>
+        internal static string TaskFile(string taskPath)
+        {
+            return Path.Combine(TasksFolder, taskPath.TrimStart('\\') + ".xml");
+        }
+
         public TaskFolder RootFolder
         {
             get { return new TaskFolder(); }
@@ -58,7 +64,7 @@ namespace Microsoft.Win32.TaskScheduler
         public Task GetTask(string taskPath)
         {
             string strName = taskPath.TrimStart('\\');
-            string strFile = Path.Combine(TasksFolder, strName + ".xml");
+            string strFile = TaskFile(strName);
             if (!File.Exists(strFile))
             {
                 return null;
@@ -81,7 +87,7 @@ namespace Microsoft.Win32.TaskScheduler
         {
             string strName = path.TrimStart('\\');
             Directory.CreateDirectory(TaskService.TasksFolder);
-            using (FileStream stream = File.Create(Path.Combine(TaskService.TasksFolder, strName + ".xml")))
+            using (FileStream stream = File.Create(TaskService.TaskFile(strName)))
             {
                 new XmlSerializer(typeof(TaskDefinition)).Serialize(stream, definition);
             }
@@ -91,7 +97,7 @@ namespace Microsoft.Win32.TaskScheduler
         /// <summary>Removes the stored task; a missing one throws only when exceptionOnNotExists.</summary>
         public void DeleteTask(string name, bool exceptionOnNotExists = true)
         {
-            string strFile = Path.Combine(TaskService.TasksFolder, name.TrimStart('\\') + ".xml");
+            string strFile = TaskService.TaskFile(name);
             if (!File.Exists(strFile) && exceptionOnNotExists)
             {
                 throw new FileNotFoundException("The task was not found.", name);
