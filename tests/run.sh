@@ -7,6 +7,9 @@ dotnet build RensaTec.slnx -nologo -v q -clp:ErrorsOnly || exit 1
 bash tests/dovecot.sh || exit 1
 cd tests/bin
 rm -rf Setting Log DupDb
+# Mono's file dialogs open in the folder they last closed in (~/.mono/mwf_config); when that folder is
+# gone they open on the desktop, and refuse a typed path while ~/Desktop does not exist.
+mkdir -p "$HOME/Desktop"
 MONO_IOMAP=all xvfb-run -a mono xunit.console.exe Tests.dll -noshadow -appdomains denied -parallel none | tee /tmp/xunit.out
 rc=${PIPESTATUS[0]}
 total=$(grep -oP 'Total: \K[0-9]+' /tmp/xunit.out | tail -1)
