@@ -154,6 +154,7 @@ namespace CCommonClass
         {
             try
             {
+                lock (m_LockMigrationFile)
                 using (StreamWriter logger = new StreamWriter(m_strMigrationLogFile, true))
                 {
                     logger.Write(string.Format("[{0}]", dateTime));
@@ -174,6 +175,7 @@ namespace CCommonClass
         {
             try
             {
+                lock (m_LockMigrationFile)
                 using (StreamWriter logger = new StreamWriter(m_strMigrationLogFile, true))
                 {
                     logger.Write(message);
