@@ -88,6 +88,8 @@ namespace ImapToImapImplementation
             catch(Exception e)
             {
                 string str = e.Message;
+                strErrorMessage = str;
+                MessageBox.Show("CSV export failed.\r\n" + str, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -156,6 +158,8 @@ namespace ImapToImapImplementation
             catch (Exception e)
             {
                 string str = e.Message;
+                StrErrorMessage = str;
+                MessageBox.Show("CSV import failed.\r\n" + str, m_strMessageTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return MappingdetailLis;
         }
