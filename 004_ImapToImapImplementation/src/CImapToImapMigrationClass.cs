@@ -553,9 +553,9 @@ namespace ImapToImapImplementation
 
                             bool isMessageListReceived = false;
                             int errorCount = 0;
-                            // Search is retried until the server returns a list. After the third
-                            // failure, every further failed pass writes a folder status, but the
-                            // loop still continues.
+                            // Search is retried until the server returns a list. After the fourth
+                            // failure, or on cancellation, a folder status is written and the loop
+                            // ends.
                             do
                             {
 
@@ -621,7 +621,7 @@ namespace ImapToImapImplementation
                                 {
                                     checkNetwork();
 
-                                    if (errorCount > 2) { string strFolderStatus = GetFolderStatus(messageCount, 0, 0, m_cancellationTokenSource); migrationDetailObj.UpdateMigrationSummaryDetail(imapChlktClientsrc.LastErrorText, strFolderStatus, strSummaryId, 0, item, strDestinationfolderName, 0, messageCount.ToString()); }
+                                    if (errorCount > 2 || m_cancellationTokenSource.IsCancellationRequested) { string strFolderStatus = m_cancellationTokenSource.IsCancellationRequested ? "Cancelled by User." : "Failed"; migrationDetailObj.UpdateMigrationSummaryDetail(imapChlktClientsrc.LastErrorText, strFolderStatus, strSummaryId, 0, item, strDestinationfolderName, 0, messageCount.ToString()); break; }
 
 
                                     errorCount++;
@@ -687,7 +687,7 @@ namespace ImapToImapImplementation
         /// <summary>
         /// Maps counts to a folder status, and cancellation always takes precedence. Examples for a
         /// total of 10: processed 7 and filtered 3 gives "Success"; processed 0 and filtered 0
-        /// gives "Failed"; processed 0 and filtered 4 gives "Success"; processed 5 and filtered 2
+        /// gives "Failed"; processed 0 and filtered 4 gives "Failed"; processed 5 and filtered 2
         /// gives "Partially Success". An empty folder (0, 0, 0) gives "Success". If processed plus
         /// filtered exceeds the total, no branch matches and an empty string is returned.
         /// </summary>
@@ -712,9 +712,9 @@ namespace ImapToImapImplementation
                     strStatus = "Failed";
                     return strStatus;
                 }
-                else if (iProcessedCount == 0 || itotalCount == 0)
+                else if (iProcessedCount == 0 && itotalCount > 0)
                 {
-                    strStatus = "Success";
+                    strStatus = "Failed";
                     return strStatus;
                 }
 
@@ -1126,8 +1126,8 @@ namespace ImapToImapImplementation
                                    }
                                }));
                                 // The index advances only after a fetch has been scheduled. When
-                                // the connection could not be made, the loop comes back to the
-                                // same message instead of skipping it.
+                                // the connection could not be made, scheduling stops and the
+                                // remaining messages are not fetched.
                                 iMessage++;
                             }
                             else
@@ -1139,6 +1139,7 @@ namespace ImapToImapImplementation
                         {
                             // logs
                             cMigrationLogs.WriteMigrationLogs("Error occurred while checking connection ReadImapMessagesMthd." + "\r\n" + strErrorMessage);
+                            break;
 
                         }
                     }
