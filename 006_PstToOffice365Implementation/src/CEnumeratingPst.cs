@@ -24,12 +24,13 @@ namespace PstToOffice365Implementation
                 {
                     foreach (CMapping mapping in mappingList)
                     {
-                        // FromFile sits outside the inner try, so an unreadable file ends the
-                        // whole loop through the outer catch.
-                        PersonalStorage personalStorage = PersonalStorage.FromFile(mapping.SourceDetail.SourcePath);
+                        // FromFile sits inside the inner try, so an unreadable file skips only
+                        // this mapping.
+                        PersonalStorage personalStorage = null;
 
                         try
                         {
+                            personalStorage = PersonalStorage.FromFile(mapping.SourceDetail.SourcePath);
                             if (personalStorage != null)
                             {
                                 #region BINDFOLDERS
@@ -87,7 +88,10 @@ namespace PstToOffice365Implementation
                         {
                             // Runs after a failure too, so the file handle is released before the
                             // next mapping.
-                            personalStorage.Dispose();
+                            if (personalStorage != null)
+                            {
+                                personalStorage.Dispose();
+                            }
                         }
                     }
                 }
