@@ -96,6 +96,7 @@ namespace PstToOffice365Implementation
             catch (Exception ex)
             {
                 string strMsg = ex.Message;
+                Error = ex.Message;
             }
         }
         private void EnumeratePstAndMigrate(CMapping Pst,
@@ -225,7 +226,7 @@ namespace PstToOffice365Implementation
                 // The semaphore release has to stay in the finally block. If a throwing PST
                 // skipped it, the slot would be lost and startMigration could block forever at
                 // WaitOne.
-                personalStorageinfo.Dispose();
+                personalStorageinfo?.Dispose();
                 SemaphoreForPSTControl.Release();
             }
         }
@@ -693,7 +694,7 @@ namespace PstToOffice365Implementation
                                     if (openDb)
                                     {
                                         
-                                        if (!CheckMessageMigrated(migCentralDb,message.InternetMessageId))
+                                        if (string.IsNullOrEmpty(message.InternetMessageId) || !CheckMessageMigrated(migCentralDb,message.InternetMessageId))
                                         {
                                             if (contctCreation.CreateContact(PstDetail.DestinationDetail.Id,
                                                                         PstDetail.DestinationDetail.CredtionalInfo.AccessToken,
@@ -965,7 +966,7 @@ namespace PstToOffice365Implementation
                                     if (openDb)
                                     {
                                         
-                                        if (!CheckMessageMigrated(migCentralDb,message.InternetMessageId))
+                                        if (string.IsNullOrEmpty(message.InternetMessageId) || !CheckMessageMigrated(migCentralDb,message.InternetMessageId))
                                         {
                                             if (outlookCalendar.MigratePstCalendarsUsingEWS(message, strCalendarId, ref strErrMsg))
                                             {
@@ -1206,7 +1207,7 @@ namespace PstToOffice365Implementation
                                 {
                                     if (openDb)
                                     {
-                                        if (!CheckMessageMigrated(migCentralDb,message.InternetMessageId))
+                                        if (string.IsNullOrEmpty(message.InternetMessageId) || !CheckMessageMigrated(migCentralDb,message.InternetMessageId))
                                         {
                                             if (task.MigratePstTasksUsingEWS(message, strListId, ref strErrMsg))
                                             {
@@ -1991,9 +1992,9 @@ namespace PstToOffice365Implementation
                 {
                     strStatus = "Failed";
                 }
-                else if (iProcessedCount == 0 || totalItemsCount == 0)
+                else if (iProcessedCount == 0 && totalItemsCount > 0)
                 {
-                    strStatus = "Success";
+                    strStatus = "Failed";
                 }
                 else if ((iProcessedCount + iFilteredItems) < totalItemsCount )
                 {
