@@ -8,8 +8,8 @@ namespace MsgToOffice365Implementation
         /// <summary>
         /// Fills destinationObjectList with the tenant's mailbox users, appending to whatever the
         /// list already holds. Returns false when no token is available or no users come back.
-        /// Returns true when any Type other than "User" is passed, and also when an exception is
-        /// caught, even if only some users were added by then. destinationObject is not used.
+        /// Returns true when any Type other than "User" is passed. When an exception is caught,
+        /// strErrorMessage is set and false is returned. destinationObject is not used.
         /// </summary>
         public bool EnumeratorObject(IDestinationConnection destinationConnection, List<IDestinationObject> destinationObjectList, IDestinationObject destinationObject, ref string strErrorMessage, string Type = "User")
         {
@@ -54,6 +54,8 @@ namespace MsgToOffice365Implementation
             catch (Exception ex)
             {
                 string strMessage = ex.Message;
+                strErrorMessage = strMessage;
+                return false;
             }
             return true;
         }
