@@ -31,7 +31,7 @@ namespace MsgToOffice365Implementation
                 {
                     // Every source object must be a CSource_FolderObject here, or a
                     // CSource_FileObject in the branch below. Any other type throws
-                    // InvalidCastException, which the catch at the end of this method absorbs.
+                    // InvalidCastException, which the catch at the end of this method passes on to the caller.
                     Sourceobject = new XElement("Sox", Mappingdetails.GetsourceObjectList().Select(rootObject => new XElement("Fpx", licenenEncryptor.Encrypt(((CSource_FolderObject)rootObject).GetPath(), true))));
                 }
                 else if (informationDetails.SourceType == "File")
@@ -94,10 +94,10 @@ namespace MsgToOffice365Implementation
             }
             catch (System.Exception ex)
             {
-                // Exceptions are not rethrown, so the method returns normally whether or not the
+                // Exceptions are rethrown, so the method returns normally only when the
                 // file was saved.
                 string strException = ex.Message;
-                
+                throw;
             }
             
         }
