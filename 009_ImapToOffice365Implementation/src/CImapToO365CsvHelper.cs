@@ -98,6 +98,8 @@ namespace ImapToOffice365Implementation
             catch (Exception ex)
             {
                 string strErrMsg = ex.Message;
+                strErrorMessage = strErrMsg;
+                MessageBox.Show(strErrMsg, m_strMessageTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -195,6 +197,8 @@ namespace ImapToOffice365Implementation
             catch (Exception ex)
             {
                 string strErrMsg = ex.Message;
+                StrErrorMessage = strErrMsg;
+                MessageBox.Show(strErrMsg, m_strMessageTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return MappingDetailList;
         }
