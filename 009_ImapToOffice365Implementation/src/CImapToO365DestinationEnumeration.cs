@@ -20,7 +20,7 @@ namespace ImapToOffice365Implementation
                 {
                     string strAccesstoken = string.Empty;
                     // Throws InvalidCastException unless the connection is a
-                    // CImapToO365DestinationConnection; the catch below then returns true.
+                    // CImapToO365DestinationConnection; the catch below then returns false.
                     strAccesstoken = ((CImapToO365DestinationConnection)destinationConnection).GetAccessToken(ref strErrorMessage);
 
                     if (strAccesstoken != string.Empty)
@@ -66,8 +66,10 @@ namespace ImapToOffice365Implementation
             catch (Exception ex)
             {
                 string x = ex.Message;
+                strErrorMessage = x;
+                return false;
             }
-            // Reached only after an exception or an unhandled type, so true here does not mean
+            // Reached only for an unhandled type, so true here does not mean
             // users were listed.
             return true;
         }
