@@ -367,6 +367,10 @@ namespace ImapToOffice365Implementation
                         bIsTrue= true;
                         break;
                     }
+                    else
+                    {
+                        break;
+                    }
 
                 }while(!bIsTrue);
             }
@@ -531,7 +535,7 @@ namespace ImapToOffice365Implementation
                                     checkNetwork();
                                     if (iFailedCount > 2)
                                     {
-                                        string Status = GetFolderStatus(itotalCount, 0, 0, m_cancellationTokenSource);
+                                        string Status = m_cancellationTokenSource.IsCancellationRequested ? "Cancelled by User." : "Failed";
                                         migrationDetailObj.UpdateMigrationSummaryDetail(imapChlktClient.LastErrorText, Status, strDestinationMailboxLogName, 0, item, strDestinationfolderName, 0, itotalCount.ToString());
                                         break;
                                     }
@@ -582,7 +586,7 @@ namespace ImapToOffice365Implementation
         /// <summary>
         /// Status rules are checked in order. Cancellation wins. Processed plus filtered equal to
         /// the total gives Success, including 0 of 0. Nothing processed or filtered out of a
-        /// nonzero total gives Failed. Zero processed with some filtered also gives Success. Fewer
+        /// nonzero total gives Failed. Zero processed with some filtered also gives Failed. Fewer
         /// than the total gives Partially Success. A sum above the total matches no rule and gives
         /// an empty string.
         /// </summary>
@@ -609,10 +613,10 @@ namespace ImapToOffice365Implementation
                     return strFolderStatus;
                 }
                 // This is reached only when the sum differs from the total and is not zero. For
-                // example, 0 processed with 4 filtered out of 10 returns Success.
-                if (iProcessedCount == 0 || itotalCount == 0)
+                // example, 0 processed with 4 filtered out of 10 returns Failed.
+                if (iProcessedCount == 0 && itotalCount > 0)
                 {
-                    strFolderStatus = "Success";
+                    strFolderStatus = "Failed";
                     return strFolderStatus;
                 }
                 if (iProcessedCount + iFilteredCount < itotalCount)
@@ -870,8 +874,8 @@ namespace ImapToOffice365Implementation
                 // Each slot is taken before Task.Run and returned in the task's finally.
                 Semaphore SemaphoreForImapMessageControl = new Semaphore(minimum, maximun);
                 int iCounterForBlockCollection = 0;
-                // i advances only after a fetch has been scheduled. If the connection check or a
-                // pause yields no client, the same UID is tried again on the next pass.
+                // i advances only after a fetch has been scheduled. If the connection check yields
+                // no client, reading of this folder stops.
                 for (int i = iCounterForBlockCollection; i < msgSetObj.Count;)
                 {
                     
@@ -938,6 +942,7 @@ namespace ImapToOffice365Implementation
                         {
 
                             cMigrationLogs.WriteMigrationLogs("Error occurred while checking connection ReadImapMessagesMthd.\r\n" + strError);
+                            break;
                         }
                     }
                     catch (Exception ex)
