@@ -170,7 +170,11 @@ namespace PstToOffice365
         {
             try
             {
-                cCredtionalInfo = m_CredtionalInfo;
+                cCredtionalInfo.TenantId = m_CredtionalInfo.TenantId;
+                cCredtionalInfo.ClientId = m_CredtionalInfo.ClientId;
+                cCredtionalInfo.ClientSecret = m_CredtionalInfo.ClientSecret;
+                cCredtionalInfo.AccessToken = m_CredtionalInfo.AccessToken;
+                cCredtionalInfo.ExpireTime = m_CredtionalInfo.ExpireTime;
             }
             catch (Exception ex)
             {
