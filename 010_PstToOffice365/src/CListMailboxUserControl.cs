@@ -411,8 +411,10 @@ namespace PstToOffice365
                         {
                             using (var csvWriter = new CsvWriter(stream, csvConfiguration, false))
                             {
-                                string strHeader = "User Mailbox(es)";
-                                csvWriter.WriteField(strHeader);
+                                CImportHelper iHeader = new CImportHelper();
+                                iHeader.UserName = "User Name";
+                                iHeader.UserMailId = "User Principal Name";
+                                csvWriter.WriteRecord(iHeader);
                                 csvWriter.NextRecord();
                             }
                         }
