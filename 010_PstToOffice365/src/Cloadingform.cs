@@ -170,6 +170,10 @@ namespace PstToOffice365
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
+                this.Invoke((MethodInvoker)delegate
+                {
+                    Close();
+                });
             }
         }
         public string CleanPath(string strFolderPath)
@@ -225,6 +229,11 @@ namespace PstToOffice365
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
+                m_ErrorMessage = ex.Message;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    Close();
+                });
             }
         }
         /// <summary>
@@ -251,6 +260,11 @@ namespace PstToOffice365
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
+                m_ErrorMessage = ex.Message;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    Close();
+                });
             }
            
         }
