@@ -316,6 +316,7 @@ namespace GraphHandler
                         if (iCreateCalresponse.IsSuccessful)
                         {
                             status = true;
+                            bRetry = false;
                             Error = string.Empty;
                             // Attachments are uploaded only after the event POST succeeds, using
                             // the id from the response. The event's status stays true even if some
@@ -344,6 +345,7 @@ namespace GraphHandler
                             Error = "ErrorCode: " + errorcode + "\r\nErrorMessage: " + errormessage + "\r\nStatusCode: " + statuscode + "\r\nStatusDescription: " + statusdesc;
                       
                             objlog.WriteMigrationLog(String.Format("Error Occur While Creating Calendar Appointment:  {0}   {1}", Error, DateTime.Now));
+                            bRetry = true;
                             if (i >= 5)
                             {
                                 bRetry = false;
@@ -582,13 +584,13 @@ namespace GraphHandler
                 {
                     DTime start = new DTime();
                     DTime end = new DTime();
-                    // Timed items send local-clock values with the DateTimeKind name as the time
+                    // Timed items send local-clock values with the local time zone id as the time
                     // zone label.
-                    start.dateTime = mapiCalendarobjtobj.StartDate.ToLocalTime();
-                    start.timeZone = mapiCalendarobjtobj.StartDate.Kind.ToString();
+                    start.dateTime = mapiCalendarobjtobj.StartDate.ToLocalTime().ToString("yyyy-MM-ddTHH:mm:ss");
+                    start.timeZone = TimeZoneInfo.Local.Id;
                     dtStartTime = mapiCalendarobjtobj.EndDate.ToLocalTime();
-                    end.dateTime = dtStartTime;
-                    end.timeZone = mapiCalendarobjtobj.EndDate.Kind.ToString();
+                    end.dateTime = dtStartTime.ToString("yyyy-MM-ddTHH:mm:ss");
+                    end.timeZone = TimeZoneInfo.Local.Id;
                     eventPropertyobj.start = start;
                     eventPropertyobj.end = end;
                 }
@@ -600,12 +602,11 @@ namespace GraphHandler
                     // survives. For example, a start of 14:30 on a given date becomes that date at
                     // 00:00:00.
                     start.dateTime = dtStartTime.ToLocalTime().ToString("yyyy-MM-ddT00:00:00");
-                    start.timeZone = mapiCalendarobjtobj.StartDate.Kind.ToString();
+                    start.timeZone = TimeZoneInfo.Local.Id;
                     dtStartTime = mapiCalendarobjtobj.EndDate;
                     end.dateTime = dtStartTime.ToLocalTime().ToString("yyyy-MM-ddT00:00:00");
-                    // The end label is fixed to "UTC" here, while the start label still comes from
-                    // the DateTimeKind.
-                    end.timeZone = "UTC";
+                    // The start and end labels both use the local time zone id.
+                    end.timeZone = TimeZoneInfo.Local.Id;
                     eventPropertyobj.start = start;
                     eventPropertyobj.end = end;
                     eventPropertyobj.isAllDay = true;
@@ -936,9 +937,9 @@ namespace GraphHandler
                         if (prop != null)
                         {
                             // Flag-enum text is comma-separated, so it is split into separate day
-                            // names. Split keeps the space after each comma.
+                            // names, each trimmed of the space after its comma.
                             string dayofweek = (recurrenceValue.DayOfWeek.ToString());
-                            string[] daysofweeks = dayofweek.Split(',');
+                            string[] daysofweeks = dayofweek.Split(',').Select(d => d.Trim()).ToArray();
                             pattern.daysOfWeek = daysofweeks;
                         }
                         Recurrence.pattern = pattern;
