@@ -398,6 +398,7 @@ namespace GraphHandler
                             string Message = graphError["error"]["message"].ToString();
                             Error ="Error Occur While Creating Contact \r\n ErrorCode: " + code + "\r\nErrorMessage: " + Message + "\r\nStatusCode: " + statuscode + "\r\nStatusDescription: " + StatusDescription;
                             
+                            retry = true;
                             if (i >= 5)
                             {
                                 retry = false;
@@ -1303,7 +1304,7 @@ namespace GraphHandler
         }
 
         /// <summary>
-        /// Birthday is converted to local time and formatted with a literal "Z". The string
+        /// Birthday is treated as UTC and formatted with a literal "Z". The string
         /// "0001-01-01T00:00:00Z" is treated as no birthday, so the field is left unset.
         /// </summary>
         private void setEvents(MapiContact mapiContactobj, CContactProperty cContactProperty)
@@ -1314,7 +1315,7 @@ namespace GraphHandler
                 {
                     string formattedDate;
                     DateTime dateTime = mapiContactobj.Events.Birthday;
-                    dateTime = dateTime.ToLocalTime();
+                    dateTime = DateTime.SpecifyKind(dateTime, DateTimeKind.Utc);
                     formattedDate = dateTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
 
                     if (formattedDate != "0001-01-01T00:00:00Z")
