@@ -428,15 +428,15 @@ namespace GraphHandler
                 // caught only by the MinValue string test.
                 if (mapitaskobj.StartDate != null)
                 {
-                    // The "Z" in the format is a literal letter, not a conversion: a local time is
-                    // written with its local clock value followed by Z. timeZone carries the
-                    // DateTimeKind name, such as "Utc", "Local" or "Unspecified".
+                    // The "Z" in the format is a literal letter, not a conversion, so each sent
+                    // value is first converted to UTC (an Unspecified time is taken as local) and
+                    // timeZone is "UTC".
                     string StartDate = mapitaskobj.StartDate.ToString("yyyy-MM-ddTHH:mm:ssZ");
                     if (StartDate != "0001-01-01T00:00:00Z")
                     {
                         DTime startDateTime = new DTime();
-                        startDateTime.dateTime = mapitaskobj.StartDate.ToString("yyyy-MM-ddTHH:mm:ssZ");
-                        startDateTime.timeZone = mapitaskobj.StartDate.Kind.ToString();
+                        startDateTime.dateTime = mapitaskobj.StartDate.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                        startDateTime.timeZone = "UTC";
                         taskPropertyobj.startDateTime = startDateTime;
                     }
                 }
@@ -448,8 +448,8 @@ namespace GraphHandler
                     if (DueDate != "0001-01-01T00:00:00Z")
                     {
                         DTime dueDateTime = new DTime();
-                        dueDateTime.dateTime = mapitaskobj.DueDate.ToString("yyyy-MM-ddTHH:mm:ssZ");
-                        dueDateTime.timeZone = mapitaskobj.DueDate.Kind.ToString();
+                        dueDateTime.dateTime = mapitaskobj.DueDate.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                        dueDateTime.timeZone = "UTC";
                         taskPropertyobj.dueDateTime = dueDateTime;
                     }
                 }
@@ -461,8 +461,8 @@ namespace GraphHandler
                     if (CompletedDate != "0001-01-01T00:00:00Z")
                     {
                         DTime completedDateTime = new DTime();
-                        completedDateTime.dateTime = mapitaskobj.DateCompleted.ToString("yyyy-MM-ddTHH:mm:ssZ");
-                        completedDateTime.timeZone = mapitaskobj.DateCompleted.Kind.ToString();
+                        completedDateTime.dateTime = mapitaskobj.DateCompleted.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                        completedDateTime.timeZone = "UTC";
                         taskPropertyobj.completedDateTime = completedDateTime;
                     }
                 }
@@ -478,8 +478,8 @@ namespace GraphHandler
                         if (ReminderTime != "0001-01-01T00:00:00Z")
                         {
                             DTime reminderDateTime = new DTime();
-                            reminderDateTime.dateTime = mapitaskobj.ReminderTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
-                            reminderDateTime.timeZone = mapitaskobj.ReminderTime.Kind.ToString();
+                            reminderDateTime.dateTime = mapitaskobj.ReminderTime.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
+                            reminderDateTime.timeZone = "UTC";
                             taskPropertyobj.reminderDateTime = reminderDateTime;
                         }
                     }
