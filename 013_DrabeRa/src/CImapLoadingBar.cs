@@ -169,6 +169,9 @@ namespace DrabeRa
                     {
                         string strErr;
                         strErr = exx.Message;
+                        strthrErrors += "Error occured while Enumerating Mailbox." + "\r\n" + strErr + "\r\n";
+                        CLogger logger = CLogger.GetInstance();
+                        logger.WriteErrorLog(String.Format(" {0} {1}  {2}", exx.Message, exx.StackTrace, DateTime.Now));
                     }
                 }
                 // This replaces any earlier error. It stays empty when the list is empty or every
@@ -183,7 +186,7 @@ namespace DrabeRa
         }
 
         /// <summary>
-        /// Meant to be read after the dialog closes. Exceptions are only logged, never copied here,
+        /// Meant to be read after the dialog closes. Exceptions outside the per-mailbox loop are only logged, never copied here,
         /// so an empty result does not prove the task ran.
         /// </summary>
         public void GetError(ref string strError)
