@@ -240,7 +240,7 @@ namespace DrabeRa
 
                                 foreach (IMapping objIMapping in m_SourceDestinationMapping)
                                 {
-                                    if (objIMapping.GetSourceObject().GetFolderInfo().Count > 0)
+                                    if (objIMapping.GetSourceObject().GetFolderInfo() != null && objIMapping.GetSourceObject().GetFolderInfo().Count > 0)
                                     {
                                         isAnyFolderPresent = true;
                                         break;
@@ -419,10 +419,10 @@ namespace DrabeRa
         {
             try
             {
-                // This reassigns the field to a new list. Mappings whose folder info is null or
-                // empty are dropped first. The pages built in the constructor keep the old list,
-                // so only the mapping details set next see the filtered one.
-                m_SourceDestinationMapping = m_SourceDestinationMapping.Where(x => x.GetSourceObject().GetFolderInfo() != null && x.GetSourceObject().GetFolderInfo().Count > 0).ToList();
+                // This filters the list in place. Mappings whose folder info is null or
+                // empty are dropped first. The pages built in the constructor share this list,
+                // so they and the mapping details set next see the filtered one.
+                m_SourceDestinationMapping.RemoveAll(x => x.GetSourceObject().GetFolderInfo() == null || x.GetSourceObject().GetFolderInfo().Count == 0);
                 foreach (IMapping objMapping in m_SourceDestinationMapping)
                 {
                     // Only folders marked selected are kept. A mapping whose folders are all
