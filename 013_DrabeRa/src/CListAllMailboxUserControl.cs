@@ -473,13 +473,14 @@ namespace DrabeRa
             {
                 showmbUserGroupDg.Rows.Clear();
                 bChecked = true;
-                // Every row is shown ticked. This happens whether or not an object that was
-                // already in the list had been unticked.
+                // Every row is shown ticked, and every object is selected to match, also one
+                // that was already in the list and had been unticked.
                 cbSelectAll.Checked = true;
                 bChecked = false;
 
                 foreach (var destinationObject in m_destinationObjectslist)
                 {
+                    destinationObject.SetSelected(true);
                     showmbUserGroupDg.Rows.Add(true, destinationObject.GetUserName(), destinationObject.GetUserEmailId());
                 }
             }
