@@ -143,7 +143,12 @@ namespace Tests
             {
                 Assert.True(ConnectImap(page, "btnAddSource", strImapSource));
                 Assert.True(ConnectImap(page, "btnAddDestination", strImapDestination));
-                GuiDriver.PickInGrid(GuiDriver.Find<DataGridView>(page, "showMappingdg"), 0, strImapDestination);
+                DataGridView mapping = GuiDriver.Find<DataGridView>(page, "showMappingdg");
+                GuiDriver.PickInGrid(mapping, 0, strImapDestination);
+                // Opening the mapped cell's editor again, and leaving it, keeps its destination.
+                mapping.BeginEdit(false);
+                mapping.EndEdit();
+                Assert.Equal(strImapDestination, mapping.Rows[0].Cells["DestinationAccount"].Value);
                 OnNextDialog(browse => { OnNextDialog(box => { messages.Add(GuiDriver.MessageText(box)); box.Close(); }); ChooseFolder(browse, strFolder); });
                 Click(page, "btnExportlisttoCsv");
                 // The exported list, imported again, keeps the same mapping.

@@ -741,9 +741,10 @@ namespace DrabeRa
                 DialogResult result = MessageBox.Show("Do you want to delete all your mapping?", m_MessageTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
                 if (result == DialogResult.Yes)
                 {
-                    // Only the source list is cleared here; destinations and mapping details are
+                    // The source list and mapping details are cleared here; destinations are
                     // left as they are.
                     m_SourceObjectList.Clear();
+                    m_TempMappingDetails.Clear();
                     showSource();
                     showingMappindDatadg.SendToBack();
                 }
@@ -793,8 +794,9 @@ namespace DrabeRa
                     ComboBox comboBox = (ComboBox)e.Control;
                     // Example: the designer height of 164 gives a 94-pixel drop-down.
                     comboBox.DropDownHeight = showMappingdg.Height - 70;
-                    // Each time the editor opens, the combo is set to "--Select--".
-                    comboBox.SelectedIndex = 0;
+                    // When the editor opens with nothing selected, the combo is set to "--Select--".
+                    if (comboBox.SelectedIndex < 0)
+                        comboBox.SelectedIndex = 0;
 
                 }
             }
