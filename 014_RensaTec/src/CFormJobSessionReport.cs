@@ -108,7 +108,10 @@ namespace RensaTec
                 CReadWriteProjectInfo readWriteProject = new CReadWriteProjectInfo();
                 string strProjectGuid = readWriteProject.GetRecentProject();
 
-                comboBoxProject.Text = m_DProject[strProjectGuid];
+                if (!string.IsNullOrEmpty(strProjectGuid) && m_DProject.ContainsKey(strProjectGuid))
+                {
+                    comboBoxProject.Text = m_DProject[strProjectGuid];
+                }
                 // Picks the first job so that SelectedIndex can index the job list in Tag.
                 comboBoxJob.SelectedIndex = (comboBoxJob.Items.Count > 0) ? 0 : -1;
 
