@@ -191,6 +191,7 @@ namespace RensaTec
                                 // project GUID, which later code can use to find the project.
                                 TreeNode node = m_treeViewSideMenu.Nodes[1].Nodes[i];
                                 node.Name = temp.ProjectName;
+                                node.Text = temp.ProjectName;
                                 node.Tag = temp.ProjectGuid;
                             }
                             // i advances only for listed projects, so skipped entries leave no gap
