@@ -64,9 +64,10 @@ namespace MsgToOffice365
             try
             {
                 // from this folder path the folder structure is enumerated and shown in the tree view.
+                ISourceObject previousSourceObject = m_sourceObject;
                 ShowFolderDialog();
 
-                if (!string.IsNullOrEmpty(m_sourceObject.GetPath()?.ToString()))
+                if (m_sourceObject != previousSourceObject && !string.IsNullOrEmpty(m_sourceObject.GetPath()?.ToString()))
                 {
                     m_RootFolderPath = m_sourceObject.GetPath();
                     FolderPathTb.Text = m_RootFolderPath;
