@@ -25,8 +25,8 @@ namespace PstToOffice365BackendExe
 
         ProjectAttributes.CProjectAttribute m_projectAttribute;
         /// <summary>
-        /// strBackupLogWriteOrNot is accepted but never read here. Every exception is caught and
-        /// dropped, so the caller cannot tell a failed run from a finished one.
+        /// strBackupLogWriteOrNot is accepted but never read here. Every exception is logged, the
+        /// status reset and the session closed, and the exception is then passed on to the caller.
         /// </summary>
         public void StartMigration(string strProjectGuid, string strJobGuid, string strSessionId, string strBackupLogWriteOrNot)
         {
@@ -44,7 +44,7 @@ namespace PstToOffice365BackendExe
                 string output = "";
                 // If no entry matches the module name in the loop below, m_licenseValidator stays
                 // null and the expiry check throws into the catch. The job status has already been
-                // set to Running by then and is left that way.
+                // set to Running by then and the catch resets it.
                 m_moduleWiseLicenseDetails = readWriteLicenseInfo.ReadLicenseInfoFromXMLFile(filePath, ref output);
 
                 // The license file is removed as soon as it is parsed, so every run has to
@@ -90,8 +90,8 @@ namespace PstToOffice365BackendExe
                 {
                     string respString = "";
                     cMigrationClass.startMigration(JsonPath, ref respString, m_strProjectId, m_strJobId, m_strSessionId, m_licenseValidator);
-                    // Status and history are reset only after startMigration returns. An exception
-                    // thrown by startMigration skips both.
+                    // Status and history are reset here after startMigration returns. An exception
+                    // thrown by startMigration leaves both to the catch below.
                     cReadWriteJobStatus.WriteOrUpdateJobStatus(CCommonClass.EnumJobState.NotRunning, strProjectGuid, strJobGuid);
                     updateSessionDetail(strProjectGuid, strJobGuid, strSessionId);
                 }
@@ -99,7 +99,24 @@ namespace PstToOffice365BackendExe
             catch (Exception exception)
             {
                 string strException = exception.Message;
-
+                Exception ver1exception = exception;
+                while (exception.InnerException != null)
+                {
+                    strException = strException + exception.InnerException.Message;
+                    exception = exception.InnerException;
+                }
+                strException = strException + "StackTrace" + ver1exception.StackTrace;
+                CCommonClass.CLogger cLogger = CCommonClass.CLogger.GetInstance();
+                cLogger.WriteErrorLog(strException, strProjectGuid, strJobGuid, strSessionId, "D:\\Projects\\ProjectAtSVN223\\srcOfCloudBackup\\OtherProjects\\TorriVio\\PstToOffice365BackendExe\\CMigration.cs", "StartMigration", 99);
+                try
+                {
+                    new ReadWriteXml.CReadWriteJobStatus().WriteOrUpdateJobStatus(CCommonClass.EnumJobState.NotRunning, strProjectGuid, strJobGuid);
+                }
+                catch (Exception)
+                {
+                }
+                updateSessionDetail(strProjectGuid, strJobGuid, strSessionId);
+                throw;
             }
         }
         string m_strProjectId;
