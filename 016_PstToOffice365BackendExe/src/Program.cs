@@ -18,11 +18,11 @@ namespace PstToOffice365BackendExe
             try
             {
                 // With no arguments this throws IndexOutOfRangeException, which the catch below
-                // swallows.
+                // reports.
                 string loadBasicInfoJSONString = args[0];
                 string[] strSplitInputs = loadBasicInfoJSONString.Split(',');
                 // ValidateInputs rejects empty fields but does not check the count. Fewer than
-                // four fields throws at index 3, and that exception is also swallowed.
+                // four fields throws at index 3, and that exception is also reported.
                 if (ValidateInputs(strSplitInputs))
                 {
                     strProjectGuid = strSplitInputs[0];
@@ -32,8 +32,8 @@ namespace PstToOffice365BackendExe
                     CMigration cMigration = new CMigration();
                     cMigration.StartMigration(strProjectGuid, strJobGuid, idx, strBackupLogsWriteOrNot);
 
-                    // Exit code 0 is returned whether or not the migration succeeded, because
-                    // StartMigration swallows its own errors.
+                    // Exit code 0 means StartMigration returned; an exception it passes on ends
+                    // the process with exit code 1 below.
                     Environment.Exit(0);
                 }
             }
@@ -45,6 +45,8 @@ namespace PstToOffice365BackendExe
                     strException = strException + ex.InnerException.Message;
                     ex = ex.InnerException;
                 }
+                Console.Error.WriteLine(strException);
+                Environment.Exit(1);
             }
         }
         /// <summary>
