@@ -38,9 +38,15 @@ namespace ReadWriteXml
 
                 string strCurrentCloudBackupPath = CPathHandle.GetBackupLogPath(strProjectGuid,strJobGuid,strSessionId);
                 // WaitOne with no timeout only returns true, or throws AbandonedMutexException.
-                // That exception counts as ownership, but this code goes to catch with the flag
-                // still false, so the mutex is never released.
-                bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
+                // That exception counts as ownership, so the flag is set and the mutex is released.
+                try
+                {
+                    bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                    bMutexAcquired = true;
+                }
                 if (bMutexAcquired == true)
                 {
 
@@ -122,7 +128,14 @@ namespace ReadWriteXml
 
 
                 string strCurrentCloudBackupPath = CPathHandle.GetBackupLogPath(strProjectGuid,strJobGuid,strSessionId);
-                bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
+                try
+                {
+                    bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                    bMutexAcquired = true;
+                }
                 if (bMutexAcquired == true && System.IO.File.Exists(strCurrentCloudBackupPath) )
                 {
 
