@@ -101,8 +101,7 @@ namespace ReadWriteXml
             }
             catch (Exception ex)
             {
-                // The error text is built here but never logged, so failures in this method are
-                // silent.
+                // The error text is built here and written to the error log.
                 string errormessage = ex.Message;
                 Exception e = ex;
                 while (ex.InnerException != null)
@@ -112,6 +111,7 @@ namespace ReadWriteXml
                 }
                 errormessage = errormessage + "StackTrace" + e.StackTrace;
                 CCommonClass.CLogger clog = CCommonClass.CLogger.GetInstance();
+                clog.WriteErrorLog(errormessage, strProjectGuid, strJobGuid, sessionId.ToString());
 
 
             }
