@@ -39,7 +39,14 @@ namespace ReadWriteXml
 				{
 					m_MutexForReadJobRunningStatus = new Mutex(false, "MutexForJobRunningStatus_" + strJobGuid);
 				}
-				hasHandle = m_MutexForReadJobRunningStatus.WaitOne();
+				try
+				{
+					hasHandle = m_MutexForReadJobRunningStatus.WaitOne();
+				}
+				catch (AbandonedMutexException)
+				{
+					hasHandle = true;
+				}
 				if (hasHandle == true)
 				{
 					string strFilePath = CPathHandle.GetJobStatusPath(strProjectGuid, strJobGuid);
