@@ -246,9 +246,17 @@ namespace ReadWriteXml
                 {
                     m_MutexForMigrationDbFile = new Mutex(false, "MutexForMigrationDbFile_" + m_strFileName);
                 }
-                // WaitOne blocks with no timeout. The flag is set only when the wait succeeds, so
-                // the finally block releases only a mutex this call holds.
-                m_bIsMutexAccuired = m_MutexForMigrationDbFile.WaitOne();
+                // WaitOne blocks with no timeout. The flag is set only when the wait acquires the
+                // mutex, including an abandoned one, so the finally block releases only a mutex
+                // this call holds.
+                try
+                {
+                    m_bIsMutexAccuired = m_MutexForMigrationDbFile.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                    m_bIsMutexAccuired = true;
+                }
 
                 SQLiteCommand command = null;
 
