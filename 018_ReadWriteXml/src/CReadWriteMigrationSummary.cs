@@ -289,16 +289,16 @@ namespace ReadWriteXml
 			List<CMigrationSummary> listMigrationSummary = new List<CMigrationSummary>();
 			try
 			{
-				// The summary lock is held here while the history file is read, and
-				// ReadMigrationSummary takes the same named mutex again. A Windows mutex is
-				// reentrant for the thread that owns it, so the nested wait does not block.
-				if (Mutex.TryOpenExisting("MutexForMigrationSummaryFile_" + strJobGuid, out m_MutexForJobHistoryFile))
+				// The history lock is held here while the history file is read, and
+				// ReadMigrationSummary then takes the summary lock, keeping the history-then-summary
+				// order.
+				if (Mutex.TryOpenExisting("MutexForJobHistoryFile_" + strJobGuid, out m_MutexForJobHistoryFile))
 				{
-					m_MutexForJobHistoryFile = Mutex.OpenExisting("MutexForMigrationSummaryFile_" + strJobGuid);
+					m_MutexForJobHistoryFile = Mutex.OpenExisting("MutexForJobHistoryFile_" + strJobGuid);
 				}
 				else
 				{
-					m_MutexForJobHistoryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
+					m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
 				}
 				hasHandle = m_MutexForJobHistoryFile.WaitOne();
 				if (hasHandle == true)
