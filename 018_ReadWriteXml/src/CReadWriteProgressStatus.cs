@@ -34,8 +34,15 @@ namespace ReadWriteXml
 
                 var filePath = CPathHandle.GetProgressStatusPath(strProjectGuid, strJobGuid);
                 // WaitOne with no timeout blocks until the mutex is free; an abandoned mutex from
-                // a process that died throws and ends up in the log.
-                hasGotMutex = m_MutexForReadProgressStatus.WaitOne();
+                // a process that died still passes ownership to this thread.
+                try
+                {
+                    hasGotMutex = m_MutexForReadProgressStatus.WaitOne();
+                }
+                catch (AbandonedMutexException)
+                {
+                    hasGotMutex = true;
+                }
 
                 if (hasGotMutex)
                 {
