@@ -71,10 +71,10 @@ namespace ImapToImapImplementation
             }
             catch (Exception lException)
             {
-                // Every exception is swallowed and the caller gets no signal, so a failed cast, a
-                // null credential or an unwritable path all leave the previous job file, or none,
-                // in place.
+                // Exceptions are rethrown, so a failed cast, a null credential or an unwritable
+                // path reach the caller, and the previous job file, or none, stays in place.
                 string verr = lException.Message;
+                throw;
             }
         }
     }
