@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using CCommonClass;
 using ReadWriteXml;
@@ -64,6 +66,23 @@ namespace Tests
             // A state the reader does not know reads as Completed.
             status.WriteOrUpdateJobStatus(EnumJobState.NoInternet, strProjectId, strJobId);
             Assert.Equal(EnumJobState.Completed, status.ReadJobStatus(strProjectId, strJobId));
+        }
+
+        [Fact]
+        public void AStatusLockThatAnEndedRunStillHeldIsTakenAndReleased()
+        {
+            string strProjectId = NewId(), strJobId = NewId();
+            CReadWriteJobStatus status = new CReadWriteJobStatus();
+            status.WriteOrUpdateJobStatus(EnumJobState.Running, strProjectId, strJobId);
+            // A back end that ends while it holds the job's status lock leaves that mutex abandoned.
+            Thread run = new Thread(() => new Mutex(false, "MutexForJobRunningStatus_" + strJobId).WaitOne());
+            run.Start();
+            run.Join();
+
+            status.WriteOrUpdateJobStatus(EnumJobState.Paused, strProjectId, strJobId);
+            Task<EnumJobState> read = Task.Run(() => new CReadWriteJobStatus().ReadJobStatus(strProjectId, strJobId));
+            Assert.True(read.Wait(10000));
+            Assert.Equal(EnumJobState.Paused, read.Result);
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace CCommonClass
                     {
                         m_MutexForMigrationlogsFile = new Mutex(false, @"MutexForMigrationlogsFile_" + m_JobGuid);
                     }
-                takenMutex = m_MutexForMigrationlogsFile.WaitOne();
+                takenMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationlogsFile);
                 CheckFileSize();
                 
                 WriteMessage(m_MigrationLogfilePath, string.Format("[{0}] [{1}_{2}({3})]  [{4}] ", System.DateTime.Now, Path.GetFileName(file), member, line, ErrorMessage));

@@ -39,14 +39,7 @@ namespace ReadWriteXml
                 string strCurrentCloudBackupPath = CPathHandle.GetBackupLogPath(strProjectGuid,strJobGuid,strSessionId);
                 // WaitOne with no timeout only returns true, or throws AbandonedMutexException.
                 // That exception counts as ownership, so the flag is set and the mutex is released.
-                try
-                {
-                    bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
-                }
-                catch (AbandonedMutexException)
-                {
-                    bMutexAcquired = true;
-                }
+                bMutexAcquired = CCommonClass.CMutexWait.WaitOne(m_MutexForBackupLogFile);
                 if (bMutexAcquired == true)
                 {
 
@@ -128,14 +121,7 @@ namespace ReadWriteXml
 
 
                 string strCurrentCloudBackupPath = CPathHandle.GetBackupLogPath(strProjectGuid,strJobGuid,strSessionId);
-                try
-                {
-                    bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
-                }
-                catch (AbandonedMutexException)
-                {
-                    bMutexAcquired = true;
-                }
+                bMutexAcquired = CCommonClass.CMutexWait.WaitOne(m_MutexForBackupLogFile);
                 if (bMutexAcquired == true && System.IO.File.Exists(strCurrentCloudBackupPath) )
                 {
 
@@ -202,7 +188,7 @@ namespace ReadWriteXml
                     m_MutexForBackupLogFile = new Mutex(false, "MutexForBackupLogFile_" + strJobGuid);
 
                 string strCurrentCloudBackupPath = CPathHandle.GetBackupLogPath(strProjectGuid,strJobGuid,strSessionId);
-                bMutexAcquired = m_MutexForBackupLogFile.WaitOne();
+                bMutexAcquired = CCommonClass.CMutexWait.WaitOne(m_MutexForBackupLogFile);
                 if (bMutexAcquired == true)
                 {
 

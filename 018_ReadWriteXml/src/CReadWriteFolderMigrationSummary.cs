@@ -38,7 +38,7 @@ namespace ReadWriteXml
                 }
                 // Every path that reads or writes the file comes after this wait. The file is
                 // never touched before the lock is held.
-                blnLockTaken = m_MutexForfolderMigrationSummaryFile.WaitOne();
+                blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForfolderMigrationSummaryFile);
 
                 string strMigratedSummaryPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
                 // The first entry for a session creates the file and sets JobStatus to Running.
@@ -142,7 +142,7 @@ namespace ReadWriteXml
                 {
                     m_MutexForfolderMigrationSummaryFile = new Mutex(false, "MutexForfolderMigrationSummaryFile_" + strJobGuid);
                 }
-                blnLockTaken = m_MutexForfolderMigrationSummaryFile.WaitOne();
+                blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForfolderMigrationSummaryFile);
 
                 string strMigratedSummaryPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
@@ -263,7 +263,7 @@ namespace ReadWriteXml
                 {
                     m_MutexForfolderMigrationSummaryFile = new Mutex(false, "MutexForfolderMigrationSummaryFile_" + strJobGuid);
                 }
-                blnLockTaken = m_MutexForfolderMigrationSummaryFile.WaitOne();
+                blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForfolderMigrationSummaryFile);
 
                 string strMigratedSummaryPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
@@ -350,7 +350,7 @@ namespace ReadWriteXml
                 {
                     m_MutexForJobHistoryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
                 }
-                blnLockTaken = m_MutexForJobHistoryFile.WaitOne();
+                blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 
                 if (blnLockTaken)
                 {
@@ -427,7 +427,7 @@ namespace ReadWriteXml
                 // protection.
                 string JobHistoryPath = CPathHandle.GetJobHistoryPath(strProjectGuid, strJobGuid);
 
-                blnLockTakenForJobHistory = m_MutexForJobHistoryFile.WaitOne();
+                blnLockTakenForJobHistory = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 
                 if (blnLockTakenForJobHistory)
                 {
@@ -442,7 +442,7 @@ namespace ReadWriteXml
 
                         // The summary lock is requested only after the history file has been
                         // found. If the history file is missing, only the first lock is ever held.
-                        blnLockTakenForMigratedSummary = m_MutexForfolderMigrationSummaryFile.WaitOne();
+                        blnLockTakenForMigratedSummary = CCommonClass.CMutexWait.WaitOne(m_MutexForfolderMigrationSummaryFile);
                         if (blnLockTakenForMigratedSummary)
                         {
                             if (File.Exists(MigratedSummaryPath))
@@ -532,7 +532,7 @@ namespace ReadWriteXml
                 {
                     m_Mutexlock = new Mutex(false, "MutexForfolderMigrationSummaryFile_" + strJobGuid);
                 }
-                blnLockTaken = m_Mutexlock.WaitOne();
+                blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_Mutexlock);
 
                 // sessionId is already a string, so ToString leaves it unchanged.
                 string strMigratedSummaryPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());

@@ -45,7 +45,7 @@ namespace ReadWriteXml
 
                 // Waits with no timeout, so a process holding the lock without releasing it blocks
                 // this call indefinitely.
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 int number = 1;
                 string strCurrentCloudBackupPath = CPathHandle.GetJobHistoryPath(strProjectGuid,strJobGuid);
 
@@ -143,7 +143,7 @@ namespace ReadWriteXml
 
 
                 string strCurrentCloudBackupPath = CPathHandle.GetJobHistoryPath(strProjectGuid,strJobGuid);
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 if (System.IO.File.Exists(strCurrentCloudBackupPath))
                 {
 
@@ -209,7 +209,7 @@ namespace ReadWriteXml
                     m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
 
                 string strCurrentCloudBackupPath = CPathHandle.GetJobHistoryPath(strProjectGuid,strJobGuid);
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 if (System.IO.File.Exists(strCurrentCloudBackupPath))
                 {
 
@@ -268,7 +268,7 @@ namespace ReadWriteXml
                 else
                     m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
 
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 string strCurrentCloudBackupPath =  CPathHandle.GetJobHistoryPath(strProjectGuid,strJobGuid);
                 if (System.IO.File.Exists(strCurrentCloudBackupPath))
                 {
@@ -341,7 +341,7 @@ namespace ReadWriteXml
                     m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobId);
 
                 string strCurrentCloudBackupPath =  CPathHandle.GetJobHistoryPath(strProjectId,strJobId);
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 if (!System.IO.File.Exists(strCurrentCloudBackupPath))
                 {
 
@@ -414,7 +414,7 @@ namespace ReadWriteXml
                     m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
 
                 string strCurrentCloudBackupPath = CPathHandle.GetJobHistoryPath(strProjectGuid,strJobGuid);
-                m_MutexForJobHistoryFile.WaitOne();
+                CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
                 if (System.IO.File.Exists(strCurrentCloudBackupPath))
                 {
 

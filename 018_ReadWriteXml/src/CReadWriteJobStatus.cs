@@ -39,14 +39,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForReadJobRunningStatus = new Mutex(false, "MutexForJobRunningStatus_" + strJobGuid);
 				}
-				try
-				{
-					hasHandle = m_MutexForReadJobRunningStatus.WaitOne();
-				}
-				catch (AbandonedMutexException)
-				{
-					hasHandle = true;
-				}
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForReadJobRunningStatus);
 				if (hasHandle == true)
 				{
 					string strFilePath = CPathHandle.GetJobStatusPath(strProjectGuid, strJobGuid);
@@ -144,7 +137,7 @@ namespace ReadWriteXml
 				}
 
 				string strFilePath = CPathHandle.GetJobStatusPath(strProjectGuid, strJobGuid);
-				hasHandle = m_MutexForReadJobRunningStatus.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForReadJobRunningStatus);
 				if (hasHandle == true)
 				{
 					// A missing file is created with a single Status element; later calls only

@@ -249,14 +249,7 @@ namespace ReadWriteXml
                 // WaitOne blocks with no timeout. The flag is set only when the wait acquires the
                 // mutex, including an abandoned one, so the finally block releases only a mutex
                 // this call holds.
-                try
-                {
-                    m_bIsMutexAccuired = m_MutexForMigrationDbFile.WaitOne();
-                }
-                catch (AbandonedMutexException)
-                {
-                    m_bIsMutexAccuired = true;
-                }
+                m_bIsMutexAccuired = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationDbFile);
 
                 SQLiteCommand command = null;
 
@@ -303,7 +296,7 @@ namespace ReadWriteXml
                 {
                     m_MutexForMigrationDbFile = new Mutex(false, "MutexForMigrationDbFile_" + m_strFileName);
                 }
-                m_bIsMutexAccuired = m_MutexForMigrationDbFile.WaitOne();
+                m_bIsMutexAccuired = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationDbFile);
 
                 SQLiteCommand command;
 
@@ -350,7 +343,7 @@ namespace ReadWriteXml
                 {
                     m_MutexForMigrationDbFile = new Mutex(false, "MutexForMigrationDbFile_" + m_strFileName);
                 }
-                m_bIsMutexAccuired = m_MutexForMigrationDbFile.WaitOne();
+                m_bIsMutexAccuired = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationDbFile);
 
                 SQLiteCommand command;
 

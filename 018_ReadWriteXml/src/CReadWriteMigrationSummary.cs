@@ -38,7 +38,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
 				}
-				hasHandle = m_MutexForMigrationSummaryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 				// The session number picks the file, so sessions of one job never share a summary
 				// file, yet they all share one lock.
 				string strPathMigratedSummary = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
@@ -127,7 +127,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
 				}
-				hasHandle = m_MutexForMigrationSummaryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 				string strPathMigratedSummary = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
 				if (File.Exists(strPathMigratedSummary))
 				{
@@ -208,7 +208,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
 				}
-				hasHandle = m_MutexForMigrationSummaryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 				string strPathMigratedSummary = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
 				if (File.Exists(strPathMigratedSummary))
@@ -300,7 +300,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
 				}
-				hasHandle = m_MutexForJobHistoryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 				if (hasHandle == true)
 				{
 
@@ -375,7 +375,7 @@ namespace ReadWriteXml
 				}
 
 				string sessionXmlPath = CPathHandle.GetJobHistoryPath(strProjectGuid, strJobGuid);
-				hasHandle = m_MutexForJobHistoryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 				if (hasHandle && File.Exists(sessionXmlPath))
 				{
 					// The session number is used as text in the path without parsing. For example,
@@ -384,7 +384,7 @@ namespace ReadWriteXml
 					string xmlPath = "";
 					xmlPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId);
 
-					hasHandleOfSummary = m_MutexForMigrationSummaryFile.WaitOne();
+					hasHandleOfSummary = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 					if (hasHandleOfSummary && File.Exists(xmlPath))
 					{
 						using (FileStream oFileStream = new FileStream(xmlPath, FileMode.Open, FileAccess.Read))
@@ -465,7 +465,7 @@ namespace ReadWriteXml
 				{
 					m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
 				}
-				hasHandle = m_MutexForJobHistoryFile.WaitOne();
+				hasHandle = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 				if (hasHandle == true)
 				{
 
@@ -481,7 +481,7 @@ namespace ReadWriteXml
 						}
 						xmlPath = CPathHandle.GetMigratedSummaryPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
-						hasHandleOfSummary = m_MutexForMigrationSummaryFile.WaitOne();
+						hasHandleOfSummary = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 						if (hasHandleOfSummary && File.Exists(xmlPath))
 						{
 							using (FileStream oFileStream = new FileStream(xmlPath, FileMode.Open, FileAccess.ReadWrite))

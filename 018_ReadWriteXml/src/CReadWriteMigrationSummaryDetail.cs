@@ -34,7 +34,7 @@ namespace ReadWriteXml
                 }
                 // Waits with no timeout, so the file is read, modified and rewritten with no other
                 // writer in between. lockTaken ensures only an acquired mutex is released.
-                lockTaken = m_MutexForMigrationSummaryFile.WaitOne();
+                lockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 
                 // The file name is the PST name without extension, followed by "_" and the
                 // destination user. For example, C:\a\box.pst with user u1 gives box_u1.xml.
@@ -137,7 +137,7 @@ namespace ReadWriteXml
 
                     m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
                 }
-                lockTaken = m_MutexForMigrationSummaryFile.WaitOne();
+                lockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 
                 string migrationSummaryXmlPath = Path.Combine(CPathHandle.GetMigratedSummaryDetailPath(strProjectGuid, strJobGuid, sessionId.ToString()), strfileName);
                 ClongFolderFilePathHandle ClongFolderFilePathHandle = new ClongFolderFilePathHandle();
@@ -211,7 +211,7 @@ namespace ReadWriteXml
 
                     m_MutexForMigrationSummaryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
                 }
-                lockTaken = m_MutexForMigrationSummaryFile.WaitOne();
+                lockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForMigrationSummaryFile);
 
                 string migrationSummaryXmlPath = Path.Combine(CPathHandle.GetMigratedSummaryDetailPath(strProjectGuid, strJobGuid, sessionId.ToString()), strfileName);
                 ClongFolderFilePathHandle ClongFolderFilePathHandle = new ClongFolderFilePathHandle();

@@ -35,14 +35,7 @@ namespace ReadWriteXml
                 var filePath = CPathHandle.GetProgressStatusPath(strProjectGuid, strJobGuid);
                 // WaitOne with no timeout blocks until the mutex is free; an abandoned mutex from
                 // a process that died still passes ownership to this thread.
-                try
-                {
-                    hasGotMutex = m_MutexForReadProgressStatus.WaitOne();
-                }
-                catch (AbandonedMutexException)
-                {
-                    hasGotMutex = true;
-                }
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForReadProgressStatus);
 
                 if (hasGotMutex)
                 {
@@ -92,7 +85,7 @@ namespace ReadWriteXml
                     m_MutexForReadProgressStatus = new Mutex(false, "MutexForProgressStatus_" + strJobGuid);
                 }
 
-                hasGotMutex = m_MutexForReadProgressStatus.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForReadProgressStatus);
                 if (hasGotMutex)
                 {
                     var filePath = CPathHandle.GetProgressStatusPath(strProjectGuid, strJobGuid);

@@ -30,7 +30,7 @@ namespace ReadWriteXml
 
             try
             {
-                hasGotMutex = m_MutexForProjectInfo.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectInfo);
                 if (hasGotMutex)
                 {
                     var filePath = CPathHandle.GetProjectInfoPath();
@@ -94,7 +94,7 @@ namespace ReadWriteXml
             try
             {
                 var filePath = CPathHandle.GetProjectInfoPath();
-                hasGotMutex = m_MutexForProjectInfo.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectInfo);
 
                 if (hasGotMutex)
                 {
@@ -146,7 +146,7 @@ namespace ReadWriteXml
             try
             {
                 var filePath = CPathHandle.GetProjectInfoPath();
-                hasGotMutex = m_MutexForProjectInfo.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectInfo);
 
                 if (hasGotMutex)
                 {
@@ -196,7 +196,7 @@ namespace ReadWriteXml
             try
             {
                 var filePath = CPathHandle.GetRecentProjectInfoPath();
-                hasGotMutex = m_MutexForProjectInfo.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectInfo);
 
                 if (hasGotMutex)
                 {
@@ -248,7 +248,7 @@ namespace ReadWriteXml
                 // another process in between throws on Load and is logged.
                 if (File.Exists(filePath))
                 {
-                    hasGotMutex = m_MutexForProjectInfo.WaitOne();
+                    hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectInfo);
                     if (hasGotMutex)
                     {
                         var doc = XDocument.Load(filePath);

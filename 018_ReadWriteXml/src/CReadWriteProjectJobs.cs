@@ -35,7 +35,7 @@ namespace ReadWriteXml
                     m_MutexForProjectJobs = new Mutex(false, "MutexForProjectJobs_" + strProjectGuid);
                 }
 
-                hasGotMutex = m_MutexForProjectJobs.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectJobs);
                 if (hasGotMutex)
                 {
                     var filePath = CPathHandle.GetProjectJobPath(strProjectGuid);
@@ -110,7 +110,7 @@ namespace ReadWriteXml
                     m_MutexForProjectJobs = new Mutex(false, "MutexForProjectJobs_" + strProjectGuid);
                 }
 
-                hasGotMutex = m_MutexForProjectJobs.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectJobs);
 
                 if (hasGotMutex)
                 {
@@ -171,7 +171,7 @@ namespace ReadWriteXml
                     m_MutexForProjectJobs = new Mutex(false, "MutexForProjectJobs_" + strProjectGuid);
                 }
 
-                hasGotMutex = m_MutexForProjectJobs.WaitOne();
+                hasGotMutex = CCommonClass.CMutexWait.WaitOne(m_MutexForProjectJobs);
                 if (hasGotMutex)
                 {
                     var filePath = CPathHandle.GetProjectJobPath(strProjectGuid);

@@ -41,7 +41,7 @@ namespace ReadWriteXml
 
                     // WaitOne with no timeout blocks until the lock is free; the flag ensures
                     // ReleaseMutex is called only after the lock was actually acquired.
-                    IsAccessTaken = m_MutexForTempMigrationSummaryFile.WaitOne();
+                    IsAccessTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForTempMigrationSummaryFile);
 
                     // This value is never used below; the file path depends only on project, job
                     // and session.
@@ -148,7 +148,7 @@ namespace ReadWriteXml
                 else
                     m_MutexForTempMigrationSummaryFile = new Mutex(false, "MutexForTempMigrationSummaryFile_" + strJobGuid);
 
-                IsAccessTaken = m_MutexForTempMigrationSummaryFile.WaitOne();
+                IsAccessTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForTempMigrationSummaryFile);
 
                 string dirPathReport = CPathHandle.GetTempMigratedSummaryDetailPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
@@ -214,7 +214,7 @@ namespace ReadWriteXml
                 else
                     m_MutexForTempMigrationSummaryFile = new Mutex(false, "MutexForTempMigrationSummaryFile_" + strJobGuid);
 
-                IsAccessTaken = m_MutexForTempMigrationSummaryFile.WaitOne();
+                IsAccessTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForTempMigrationSummaryFile);
 
                 string dirPathReport = CPathHandle.GetTempMigratedSummaryDetailPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
@@ -309,7 +309,7 @@ namespace ReadWriteXml
                 else
                     m_MutexForTempMigrationSummaryFile = new Mutex(false, "MutexForTempMigrationSummaryFile_" + strJobGuid);
 
-                IsAccessTaken = m_MutexForTempMigrationSummaryFile.WaitOne();
+                IsAccessTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForTempMigrationSummaryFile);
 
                 string dirPathReport = CPathHandle.GetTempMigratedSummaryDetailPath(strProjectGuid, strJobGuid, sessionId.ToString());
 
