@@ -330,7 +330,7 @@ namespace ReadWriteXml
 
         /// <summary>
         /// Reads the session number from TotalMigration in the job history file, then returns that
-        /// session's entries. It holds the "MutexForMigrationSummaryFile_" lock while
+        /// session's entries. It holds the "MutexForJobHistoryFile_" lock while
         /// ReadMigrationDeatil takes the per-job summary lock. The two are always taken in that
         /// order.
         /// </summary>
@@ -342,13 +342,13 @@ namespace ReadWriteXml
             List<CMigratingFolderDetail> MigratedFolderList = new List<CMigratingFolderDetail>();
             try
             {
-                if (Mutex.TryOpenExisting("MutexForMigrationSummaryFile_" + strJobGuid, out m_MutexForfolderMigrationSummaryFile))
+                if (Mutex.TryOpenExisting("MutexForJobHistoryFile_" + strJobGuid, out m_MutexForfolderMigrationSummaryFile))
                 {
-                    m_MutexForJobHistoryFile = Mutex.OpenExisting("MutexForMigrationSummaryFile_" + strJobGuid);
+                    m_MutexForJobHistoryFile = Mutex.OpenExisting("MutexForJobHistoryFile_" + strJobGuid);
                 }
                 else
                 {
-                    m_MutexForJobHistoryFile = new Mutex(false, "MutexForMigrationSummaryFile_" + strJobGuid);
+                    m_MutexForJobHistoryFile = new Mutex(false, "MutexForJobHistoryFile_" + strJobGuid);
                 }
                 blnLockTaken = CCommonClass.CMutexWait.WaitOne(m_MutexForJobHistoryFile);
 
