@@ -27,24 +27,24 @@ namespace ImapToOffice365Implementation
                     {
 
                         GraphHandler.CUser objCUser = new GraphHandler.CUser();
-                        List<CUserProperty> objMailCount = objCUser.GetMailBoxUSer(strAccesstoken, ref strErrorMessage);
+                        List<CUserProperty> lstMailboxUsers = objCUser.GetMailBoxUSer(strAccesstoken, ref strErrorMessage);
 
                         // An empty user list counts as failure even when the call itself
                         // succeeded.
-                        if (objMailCount.Count > 0)
+                        if (lstMailboxUsers.Count > 0)
                         {
                             // Entries are appended to the caller's list, so a second call adds
                             // duplicates unless the caller clears it first.
-                            foreach (CUserProperty good in objMailCount)
+                            foreach (CUserProperty userProperty in lstMailboxUsers)
                             {
                                 IDestinationObject destinationobject = new CImapToO365DestinationObject();
 
                                 // The user principal name serves as the mailbox address.
-                                destinationobject.setUserEmailId(good.UserPrincipalName);
+                                destinationobject.setUserEmailId(userProperty.UserPrincipalName);
 
-                                destinationobject.SetUserid(good.id);
+                                destinationobject.SetUserid(userProperty.id);
 
-                                destinationobject.SetUserName(good.DisplayName);
+                                destinationobject.SetUserName(userProperty.DisplayName);
 
                                 destinationObjectList.Add(destinationobject);
                             }
@@ -65,8 +65,8 @@ namespace ImapToOffice365Implementation
             }
             catch (Exception ex)
             {
-                string x = ex.Message;
-                strErrorMessage = x;
+                string strMessage = ex.Message;
+                strErrorMessage = strMessage;
                 return false;
             }
             // Reached only for an unhandled type, so true here does not mean
