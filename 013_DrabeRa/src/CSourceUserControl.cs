@@ -114,8 +114,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -246,8 +246,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -276,8 +276,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -299,8 +299,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -348,8 +348,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
      
@@ -452,8 +452,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
 
@@ -485,8 +485,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -515,8 +515,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -544,8 +544,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDelAllSrc_Click(object sender, EventArgs e)
@@ -565,8 +565,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDelSrc_Click(object sender, EventArgs e)
@@ -615,8 +615,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -643,8 +643,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDelAllDest_Click(object sender, EventArgs e)
@@ -665,8 +665,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDelDest_Click(object sender, EventArgs e)
@@ -710,8 +710,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
 
@@ -730,8 +730,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDeleteAll_Click(object sender, EventArgs e)
@@ -751,8 +751,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void btnDeleteSelected_Click(object sender, EventArgs e)
@@ -777,8 +777,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
 
@@ -802,8 +802,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         private void showMappingdg_CurrentCellDirtyStateChanged(object sender, EventArgs e)
@@ -838,8 +838,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                CLogger gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                CLogger logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
 
@@ -863,8 +863,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -934,8 +934,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
         /// <summary>
@@ -956,8 +956,8 @@ namespace DrabeRa
             }
             catch (Exception ex)
             {
-                var gg = CLogger.GetInstance();
-                gg.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
+                var logger = CLogger.GetInstance();
+                logger.WriteErrorLog(String.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, DateTime.Now));
             }
         }
 
