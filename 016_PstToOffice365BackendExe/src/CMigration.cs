@@ -108,13 +108,7 @@ namespace PstToOffice365BackendExe
                 strException = strException + "StackTrace" + ver1exception.StackTrace;
                 CCommonClass.CLogger cLogger = CCommonClass.CLogger.GetInstance();
                 cLogger.WriteErrorLog(strException, strProjectGuid, strJobGuid, strSessionId, "D:\\Projects\\ProjectAtSVN223\\srcOfCloudBackup\\OtherProjects\\TorriVio\\PstToOffice365BackendExe\\CMigration.cs", "StartMigration", 99);
-                try
-                {
-                    new ReadWriteXml.CReadWriteJobStatus().WriteOrUpdateJobStatus(CCommonClass.EnumJobState.NotRunning, strProjectGuid, strJobGuid);
-                }
-                catch (Exception)
-                {
-                }
+                new ReadWriteXml.CReadWriteJobStatus().WriteOrUpdateJobStatus(CCommonClass.EnumJobState.NotRunning, strProjectGuid, strJobGuid);
                 updateSessionDetail(strProjectGuid, strJobGuid, strSessionId);
                 throw;
             }
