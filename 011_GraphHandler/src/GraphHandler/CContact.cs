@@ -1304,7 +1304,7 @@ namespace GraphHandler
         }
 
         /// <summary>
-        /// Birthday is treated as UTC and formatted with a literal "Z". The string
+        /// Birthday is formatted as stored, with a literal "Z". The string
         /// "0001-01-01T00:00:00Z" is treated as no birthday, so the field is left unset.
         /// </summary>
         private void setEvents(MapiContact mapiContactobj, CContactProperty cContactProperty)
@@ -1315,7 +1315,6 @@ namespace GraphHandler
                 {
                     string formattedDate;
                     DateTime dateTime = mapiContactobj.Events.Birthday;
-                    dateTime = DateTime.SpecifyKind(dateTime, DateTimeKind.Utc);
                     formattedDate = dateTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
 
                     if (formattedDate != "0001-01-01T00:00:00Z")
