@@ -160,18 +160,17 @@ namespace PstToOffice365
                                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", per.Message, per.StackTrace, System.DateTime.Now));
                             }
                         }
-                    this.Invoke((MethodInvoker)delegate
-                    {
-                        // Release the window.
-                        Close();
-                    });
             }
             catch (Exception ex)
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
+            }
+            finally
+            {
                 this.Invoke((MethodInvoker)delegate
                 {
+                    // Release the window.
                     Close();
                 });
             }
@@ -219,19 +218,18 @@ namespace PstToOffice365
                     // caller can test for empty.
                     m_ErrorMessage = strErrorMsg;
                 }
-                this.Invoke((MethodInvoker)delegate
-                {
-                   // Release the window.
-                    Close();
-                });
             }
             catch (Exception ex)
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
                 m_ErrorMessage = ex.Message;
+            }
+            finally
+            {
                 this.Invoke((MethodInvoker)delegate
                 {
+                    // Release the window.
                     Close();
                 });
             }
@@ -250,19 +248,18 @@ namespace PstToOffice365
                 {
                     m_ErrorMessage = strErrorMsg;
                 }
-                this.Invoke((MethodInvoker)delegate
-                {
-                   // Release the window.
-                    Close();
-                });
             }
             catch (Exception ex)
             {
                 CCommonClass.CLogger objLogWriter = CCommonClass.CLogger.GetInstance();
                 objLogWriter.WriteErrorLog(string.Format(" {0} {1}  {2}", ex.Message, ex.StackTrace, System.DateTime.Now));
                 m_ErrorMessage = ex.Message;
+            }
+            finally
+            {
                 this.Invoke((MethodInvoker)delegate
                 {
+                    // Release the window.
                     Close();
                 });
             }
