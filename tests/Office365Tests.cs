@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using GraphHandler;
@@ -107,28 +108,89 @@ namespace Tests
             Assert.Contains("Request_ResourceNotFound", strError);
         }
 
+        static string BinaryPart(string strName, byte[] data) =>
+            $"--b1\r\nContent-Type: application/octet-stream; name=\"{strName}\"\r\nContent-Disposition: attachment; filename=\"{strName}\"\r\nContent-Transfer-Encoding: base64\r\n\r\n" +
+            Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks) + "\r\n";
+
         [Fact]
-        public void MessageWithSmallAndLargeAttachmentIsCreatedInANewSubfolder()
+        public void MessageWithItsTimesAndAttachmentsOfEverySizeIsCreatedInANewSubfolder()
         {
-            // The 5 MB attachment is over the 3 MB inline limit, so it goes through an upload session in two ranges.
-            byte[] large = Enumerable.Range(0, 5 * 1024 * 1024).Select(i => (byte)i).ToArray();
+            // The 5 MB attachment is over the 3 MB inline limit, so it goes through an upload session in two ranges;
+            // of the two 2 MB ones, only the first still fits inline, so the second is posted on its own.
+            byte[] large = Enumerable.Range(0, 5 * 1024 * 1024).Select(i => (byte)i).ToArray(), medium = large.Skip(7).Take(2 * 1024 * 1024).ToArray();
             string strEml = "From: Bob <bob@contoso.test>\r\nTo: Alice <alice@contoso.test>\r\nSubject: Quarterly report\r\nMIME-Version: 1.0\r\n" +
                 "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n--b1\r\nContent-Type: text/plain\r\n\r\nSee attached.\r\n" +
                 "--b1\r\nContent-Type: text/plain; name=\"notes.txt\"\r\nContent-Disposition: attachment; filename=\"notes.txt\"\r\n\r\nfigures\r\n" +
-                "--b1\r\nContent-Type: application/octet-stream; name=\"data.bin\"\r\nContent-Disposition: attachment; filename=\"data.bin\"\r\nContent-Transfer-Encoding: base64\r\n\r\n" +
-                Convert.ToBase64String(large, Base64FormattingOptions.InsertLineBreaks) + "\r\n--b1--\r\n";
+                BinaryPart("data.bin", large) + BinaryPart("first.bin", medium) + BinaryPart("second.bin", medium) + "--b1--\r\n";
             MapiMessage message = MapiMessage.FromMailMessage(MailMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(strEml))));
+            DateTime dtSubmitted = new DateTime(2024, 3, 1, 8, 0, 0, DateTimeKind.Utc);
+            message.Properties.Add(new MapiProperty(0x00390040, BitConverter.GetBytes(dtSubmitted.ToFileTimeUtc())));
+            message.Properties.Add(new MapiProperty(0x0E060040, BitConverter.GetBytes(dtSubmitted.AddHours(1).ToFileTimeUtc())));
 
             string strError = "", strFolderName = "";
             CEmail email = new CEmail();
+            // A well-known folder the mailbox lacks stops the walk, so its subfolder is not made at the top instead.
+            Assert.Equal("", email.GetMailFolderId(new[] { "clutter", "Reports" }.ToList(), m_O365.Token, Office365StandInFixture.Alice, ref strFolderName, ref strError));
+            Assert.Contains("ErrorItemNotFound", strError);
+            Assert.False(Directory.Exists(MailboxFolder("mail", "Reports")));
             string strFolderId = email.GetMailFolderId(new[] { "Inbox", "Reports" }.ToList(), m_O365.Token, Office365StandInFixture.Alice, ref strFolderName, ref strError);
             Assert.Equal(@"Inbox\Reports", strFolderName);
             Assert.True(email.CreateMail(Office365StandInFixture.Alice, m_O365.Token, strFolderId, message, 1, ref strError), strError);
 
             string strItem = Directory.GetFiles(MailboxFolder("mail", "Inbox", "Reports"), "*.json").Single();
-            Assert.Equal("Quarterly report", (string)JObject.Parse(File.ReadAllText(strItem))["subject"]);
+            JObject item = JObject.Parse(File.ReadAllText(strItem));
+            Assert.Equal("Quarterly report", (string)item["subject"]);
+            Assert.Equal(new[] { dtSubmitted, dtSubmitted.AddHours(1), dtSubmitted.AddHours(1) },
+                new[] { (DateTime)item["sentDateTime"], (DateTime)item["receivedDateTime"], (DateTime)item["singleValueExtendedProperties"].Single(p => (string)p["id"] == "SystemTime 0x0E06")["value"] });
             Assert.Equal("figures", File.ReadAllText(Path.ChangeExtension(strItem, ".notes.txt")).Trim());
             Assert.Equal(large, File.ReadAllBytes(Path.ChangeExtension(strItem, ".data.bin")));
+            Assert.Equal(medium, File.ReadAllBytes(Path.ChangeExtension(strItem, ".first.bin")));
+            Assert.Equal(medium, File.ReadAllBytes(Path.ChangeExtension(strItem, ".second.bin")));
+        }
+
+        [Fact]
+        public void AMessageRefusedWithAGatewayPageIsPostedAgain()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int iPort = ((IPEndPoint)free.LocalEndpoint).Port, iPosts = 0;
+            free.Stop();
+            HttpListener gateway = new HttpListener();
+            gateway.Prefixes.Add($"http://localhost:{iPort}/");
+            gateway.Start();
+            // The first post gets a gateway's HTML error page, the next one the created message.
+            Task.Run(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext ctx = gateway.GetContext();
+                        bool bFirst = iPosts++ == 0;
+                        byte[] data = Encoding.UTF8.GetBytes(bFirst ? "<html><body><h1>502 Bad Gateway</h1></body></html>" : "{\"id\":\"m1\"}");
+                        ctx.Response.StatusCode = bFirst ? 502 : 201;
+                        ctx.Response.ContentType = bFirst ? "text/html" : "application/json";
+                        ctx.Response.OutputStream.Write(data, 0, data.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
+            string strSettings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Office365Settings.xml"), strSaved = File.ReadAllText(strSettings);
+            File.WriteAllText(strSettings, $"<Office365><Graph>http://localhost:{iPort}</Graph></Office365>");
+            try
+            {
+                string strError = "";
+                Assert.True(new CEmail().CreateMail(Office365StandInFixture.Alice, m_O365.Token, "inbox", new MapiMessage { Subject = "Retried" }, 1, ref strError), strError);
+                Assert.Equal(2, iPosts);
+            }
+            finally
+            {
+                File.WriteAllText(strSettings, strSaved);
+                gateway.Stop();
+            }
         }
 
         [Fact]

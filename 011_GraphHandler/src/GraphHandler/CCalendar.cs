@@ -333,11 +333,9 @@ namespace GraphHandler
                         {
                             status = false;
                            
-                            // The failure body is parsed as a JSON error object. An empty or
-                            // non-JSON body throws here and is logged by the outer catch, and
-                            // status stays false.
-                            string strmessage = iCreateCalresponse.Content;
-                            JObject jresults = JObject.Parse(strmessage);
+                            // The failure body is read as a JSON error object. An empty or
+                            // non-JSON body gives the HTTP status as the code, and is retried too.
+                            JObject jresults = CEmail.ErrorBody(iCreateCalresponse);
                             string statuscode = iCreateCalresponse.StatusCode.ToString();
                             string statusdesc = iCreateCalresponse.StatusDescription.ToString();
                             string errorcode = jresults["error"]["code"].ToString();

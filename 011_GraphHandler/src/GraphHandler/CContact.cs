@@ -178,13 +178,12 @@ namespace GraphHandler
         }
 
         /// <summary>
-        /// Reads the mailbox's default contact folder from the beta endpoint. On failure the
-        /// returned object is the one built below, with no values from the service, and
-        /// strErrorMessage holds the service's error code and message.
+        /// Reads the mailbox's default contact folder from the beta endpoint. On failure it
+        /// returns null, and strErrorMessage holds the service's error code and message.
         /// </summary>
         public CMailFolderPropery GetDefaultFolderDetail(string AcessToken, string UserEmail, ref string strErrorMessage)
         {
-            CMailFolderPropery MailFolderDetails = new CMailFolderPropery();
+            CMailFolderPropery MailFolderDetails = null;
             CGraphLogger objCGraphLogger = CGraphLogger.GetInstance();
             try
             {
@@ -391,7 +390,7 @@ namespace GraphHandler
                         else
                         {
                             result = false;
-                            JObject graphError = JObject.Parse(response.Content);
+                            JObject graphError = CEmail.ErrorBody(response);
                             string statuscode = response.StatusCode.ToString();
                             string StatusDescription =response.StatusDescription.ToString();
                             string code = graphError["error"]["code"].ToString();

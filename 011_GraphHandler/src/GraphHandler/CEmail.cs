@@ -190,9 +190,8 @@ namespace GraphHandler
         /// <returns></returns>
         public CMailFolderPropery GetDefaultFolderDetail(string folderName, string AcessToken, string UserEmail, ref string strErrorMessage)
         {
-            // A failure returns an empty object, not null, so the caller's null check does not
-            // catch it. The id will be null in that case.
-            CMailFolderPropery defaultFolderDetail = new CMailFolderPropery();
+            // A failure returns null, so the caller stops instead of going on with no folder id.
+            CMailFolderPropery defaultFolderDetail = null;
 
             CGraphLogger objLogger = CGraphLogger.GetInstance();
 
@@ -418,8 +417,8 @@ namespace GraphHandler
                 int RetryCount = 0;
                 List<Attachments> RemainingAttachmentlist = new List<Attachments>();
                 // The body is built once, before the retry loop, so every retry posts exactly the
-                // same JSON. Large attachments are split off into RemainingAttachmentlist at this
-                // point.
+                // same JSON. Attachments that do not fit inline are split off into
+                // RemainingAttachmentlist at this point.
                 CreateMailRequestBody(emailMessage, ref requestBody, RemainingAttachmentlist);
                 do
                 {
@@ -444,8 +443,8 @@ namespace GraphHandler
                         Error = string.Empty;
                         if (RemainingAttachmentlist.Count > 0)
                         {
-                            // Large attachments are added only after the message has been created,
-                            // because the upload session needs the new message id.
+                            // The remaining attachments are added only after the message has been
+                            // created, because their requests need the new message id.
                             UploadLargeEmailFile(accessToken, userEmail, MessageId, mailfolderId, RemainingAttachmentlist, UploadingTime, ref Error);
                         }
 
@@ -458,7 +457,7 @@ namespace GraphHandler
                         string jsonString = string.Empty;
                         if (!string.IsNullOrEmpty(apiResponse.Content))
                         {
-                            JObject UserResponse = JObject.Parse(apiResponse.Content);
+                            JObject UserResponse = ErrorBody(apiResponse);
                             string SatuscCode = apiResponse.StatusCode.ToString();
                             string StatusDescription = apiResponse.StatusDescription.ToString();
                             jsonString = (UserResponse["error"]["code"]).ToString();
@@ -536,6 +535,22 @@ namespace GraphHandler
                             // decoded again here because the session needs the real byte count and
                             // the chunks need raw bytes.
                             byte[] attachment = Convert.FromBase64String(emailAttachments.contentBytes);
+                            // One under 3 MB that did not fit in the create body is posted whole,
+                            // as the service opens upload sessions only for larger files.
+                            if (attachment.Length < (3 * 1024 * 1024))
+                            {
+                                RestSharp.RestRequest postRequest = new RestSharp.RestRequest(RestSharp.Method.POST);
+                                postRequest.AddHeader("Authorization", "Bearer " + AccessToken);
+                                postRequest.AddParameter("application/json", Newtonsoft.Json.JsonConvert.SerializeObject(emailAttachments), RestSharp.ParameterType.RequestBody);
+                                postRequest.Timeout = UploadingTime * 60 * 1000;
+                                RestSharp.IRestResponse postResponse = new RestSharp.RestClient(COffice365Settings.Graph + "/v1.0/Users/" + UserEmail + "/mailfolders/" + mailfolderId + "/messages/" + MessageId + "/attachments").Execute(postRequest);
+                                if (!postResponse.IsSuccessful)
+                                {
+                                    JObject PostError = ErrorBody(postResponse);
+                                    strErrorMessage = strErrorMessage + "Error occur in attach file with Message \r\nErrorCode: " + PostError["error"]["code"] + "\r\nErrorMessage: " + PostError["error"]["message"] + " File Failed to Upload. ";
+                                }
+                                continue;
+                            }
 
                             LargeAttachments attachmentSession = new LargeAttachments
                             {
@@ -631,7 +646,7 @@ namespace GraphHandler
                                                 // an attempt but has no wait before the next one.
                                                 if (!string.IsNullOrEmpty(apiResponse2.Content))
                                                 {
-                                                    UserResponse = JObject.Parse(apiResponse2.Content);
+                                                    UserResponse = ErrorBody(apiResponse2);
 
                                                     string ErrorCode = (UserResponse["error"]["code"]).ToString();
                                                     string ErrorMessage = (UserResponse["error"]["message"]).ToString();
@@ -680,7 +695,7 @@ namespace GraphHandler
                                         Uploaded = true;
                                         if (!string.IsNullOrEmpty(apiResponse2.Content))
                                         {
-                                            JObject ApiResponse = JObject.Parse(apiResponse2.Content);
+                                            JObject ApiResponse = ErrorBody(apiResponse2);
                                             string ErrorCode = (ApiResponse["error"]["code"]).ToString();
                                             string ErrorMessage = (ApiResponse["error"]["message"]).ToString();
                                             errorMessage = "Error occur while creating uploading session to attach file with Message \r\n" +
@@ -813,16 +828,18 @@ namespace GraphHandler
                     if (!string.IsNullOrEmpty(value)) emailRequestBody.createdDateTime = value;
                 }
 
-                if (emailMessage.Properties.ContainsKey(0x0e060040))
+                // The client submit time (0x0039) is when the message was sent, and the delivery
+                // time (0x0E06) is when it was received.
+                if (emailMessage.Properties.ContainsKey(0x00390040))
                 {
-                    var sentTime = (DateTime)emailMessage.Properties[0x0e060040].GetValue();
+                    var sentTime = (DateTime)emailMessage.Properties[0x00390040].GetValue();
                     string value = sentTime.ToString("yyyy-MM-ddTHH:mm:ssZ");
                     if (!string.IsNullOrEmpty(value)) emailRequestBody.sentDateTime = value;
                 }
 
-                if (emailMessage.Properties.ContainsKey(0x00390040))
+                if (emailMessage.Properties.ContainsKey(0x0e060040))
                 {
-                    var receivedtime = (DateTime)emailMessage.Properties[0x00390040].GetValue();
+                    var receivedtime = (DateTime)emailMessage.Properties[0x0e060040].GetValue();
                     string value = receivedtime.ToString("yyyy-MM-ddTHH:mm:ssZ");
                     if (!string.IsNullOrEmpty(value)) emailRequestBody.receivedDateTime = value;
                 }
@@ -1185,6 +1202,7 @@ namespace GraphHandler
             try
             {
                 List<Attachments> FileAtachmentList = new List<Attachments>();
+                long nInlineBytes = 0;
                 emailRequestBody.attachments = new List<Attachments>();
                 if (mapiMessage.Attachments.Count > 0)
                 {
@@ -1254,12 +1272,13 @@ namespace GraphHandler
 
                             if (FileAttachment.name != null)
                             {
-                                // Attachments under 3 MB go inline in the create-message body.
-                                // Larger ones, and any with no name, go to the remaining list,
-                                // which is uploaded in chunks after the message exists.
-                                if (emailAttachments.BinaryData.Length < (3 * 1024 * 1024))
+                                // Attachments go inline in the create-message body while they
+                                // come to under 3 MB together. The rest, and any with no name, go
+                                // to the remaining list, which is added after the message exists.
+                                if (nInlineBytes + emailAttachments.BinaryData.Length < (3 * 1024 * 1024))
                                 {
                                     FileAtachmentList.Add(FileAttachment);
+                                    nInlineBytes += emailAttachments.BinaryData.Length;
                                 }
                                 else
                                 {
@@ -1342,13 +1361,13 @@ namespace GraphHandler
 
                 SingleExtendedProperty oSingleExtendedProperty = new SingleExtendedProperty();
 
-                // The sent time goes in as an extended property only if GetMessageTime has already
-                // set it. This is why GetMessageTime runs before this step in
-                // CreateMailRequestBody.
-                if (emailRequestBody.sentDateTime != null)
+                // The delivery time (0x0E06) goes in as an extended property only if GetMessageTime
+                // has already set the received time. This is why GetMessageTime runs before this
+                // step in CreateMailRequestBody.
+                if (emailRequestBody.receivedDateTime != null)
                 {
                     oSingleExtendedProperty.id = "SystemTime 0x0E06";
-                    oSingleExtendedProperty.value = emailRequestBody.sentDateTime;
+                    oSingleExtendedProperty.value = emailRequestBody.receivedDateTime;
 
                     SingleMeanSent.Add(oSingleExtendedProperty);
                 }
@@ -1469,6 +1488,25 @@ namespace GraphHandler
 
         }
         /// <summary>
+        /// A failure's body as the service's error object {"error":{"code","message"}}. A body in
+        /// another form, such as a gateway's error page or no body at all, gives the HTTP status
+        /// as the code and the transport's error or the status text as the message, so that the
+        /// callers' retry loops go on.
+        /// </summary>
+        internal static JObject ErrorBody(IRestResponse response)
+        {
+            JObject body = null;
+            try
+            {
+                body = JObject.Parse(response.Content ?? "");
+            }
+            catch (JsonReaderException)
+            {
+            }
+            return body?["error"] is JObject ? body : new JObject { ["error"] = new JObject { ["code"] = response.StatusCode.ToString(), ["message"] = response.ErrorMessage ?? response.StatusDescription ?? "" } };
+        }
+
+        /// <summary>
         /// These are the well-known folder names, in lower case, that GetMailFolderId compares
         /// against the first path element.
         /// </summary>
@@ -1485,7 +1523,7 @@ namespace GraphHandler
         "msgfolderroot",
         "outbox",
         "scheduled",
-        "search folders",
+        "searchfolders",
         "sentitems",
         "serverfailures",
         "syncissues",

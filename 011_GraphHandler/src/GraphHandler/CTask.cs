@@ -242,9 +242,9 @@ namespace GraphHandler
                         else
                         {
                             bRetVal = false;
-                            // If the failure body is not Graph error JSON, this throws and ends
-                            // all retries through the outer catch, and false is returned.
-                            JObject joResponse = JObject.Parse(response.Content);
+                            // A failure body that is not Graph error JSON gives the HTTP status
+                            // as the code, and is retried too.
+                            JObject joResponse = CEmail.ErrorBody(response);
                             string StatusCode = response.StatusCode.ToString();
                             string StatusDescription = response.StatusDescription.ToString();
                             string ErrorCode = ((JValue)joResponse["error"]["code"]).ToString();
