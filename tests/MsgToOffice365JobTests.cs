@@ -148,6 +148,7 @@ namespace Tests
             string strRoot = NewRoot(out string[] under);
             WriteMsg(strRoot, "TopMsg");
             WriteEml(strRoot, "TopEml", DateTime.Now);
+            File.Move(WriteEml(strRoot, "TopUpper", DateTime.Now), Path.Combine(strRoot, "TopUpper.EML"));
             WriteMsg(Path.Combine(strRoot, "Work"), "WorkMsg");
             File.WriteAllText(Path.Combine(strRoot, "Work", "Broken.msg"), "not a message");
             WriteEml(Path.Combine(strRoot, "Work", "Deep"), "DeepEml", DateTime.Now);
@@ -155,7 +156,7 @@ namespace Tests
 
             Run(id, "1");
 
-            Assert.Equal(new[] { "TopEml", "TopMsg" }, Subjects(under));
+            Assert.Equal(new[] { "TopEml", "TopMsg", "TopUpper" }, Subjects(under));
             Assert.Equal(new[] { "WorkMsg" }, Subjects(under.Concat(new[] { "Work" }).ToArray()));
             Assert.Equal(new[] { "DeepEml" }, Subjects(under.Concat(new[] { "Work", "Deep" }).ToArray()));
             Assert.Equal("Completed", Sessions(id).Single().MigrationStatus);

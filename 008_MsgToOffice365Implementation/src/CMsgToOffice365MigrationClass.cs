@@ -602,7 +602,8 @@ namespace MsgToOffice365Implementation
         {
             try
             {
-                string strExt = Path.GetExtension(strPath);
+                // The folder scan takes the extension in any case, so it is compared in lower case.
+                string strExt = Path.GetExtension(strPath).ToLowerInvariant();
                 int nPathLength = 0;
                 nPathLength = strPath.Length;
                 MapiMessage mesg;
