@@ -212,15 +212,22 @@ namespace CCommonClass
 
         public void WriteDebugLog(string strMessage , int option=1)
         {
-            string strDebug_LogFile = Path.Combine(@"D:\GUIDEBUG.txt");
-
-            using (FileStream objDebugLogfilestream = new FileStream(strDebug_LogFile, FileMode.Append))
+            try
             {
+                string strDebug_LogFile = Path.Combine(@"D:\GUIDEBUG.txt");
 
-                using (StreamWriter objDebugLogWriter = new StreamWriter(objDebugLogfilestream))
+                using (FileStream objDebugLogfilestream = new FileStream(strDebug_LogFile, FileMode.Append))
                 {
-                    objDebugLogWriter.WriteLine(DateTime.Now.ToString() + " " + strMessage);
+
+                    using (StreamWriter objDebugLogWriter = new StreamWriter(objDebugLogfilestream))
+                    {
+                        objDebugLogWriter.WriteLine(DateTime.Now.ToString() + " " + strMessage);
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                var strExceptionMessage = ex.Message;
             }
         }
 
