@@ -36,10 +36,7 @@ namespace Tests
             string strUsers = Path.Combine(DataFolder, "users.json");
             File.WriteAllText(strUsers, new JObject { ["tenantId"] = Tenant, ["clientId"] = ClientId, ["clientSecret"] = Secret,
                 ["users"] = new JArray(Alice, "bob@contoso.test"), ["usersWithoutMailbox"] = new JArray("room@contoso.test") }.ToString());
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int iPort = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int iPort = FreePort();
             string strBin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin"));
             m_StandIn = Process.Start(new ProcessStartInfo("mono", $"\"{strBin}/Office365StandIn.exe\" {iPort} \"{strUsers}\" \"{DataFolder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
             m_StandIn.StandardOutput.ReadLine();
@@ -56,6 +53,15 @@ namespace Tests
             string strError = "";
             new CCreateConnection().GenrateGraphToken(info, ref strError);
             Token = info.AccessToken;
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int iPort = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return iPort;
         }
 
         public void Dispose()
@@ -151,10 +157,7 @@ namespace Tests
         [Fact]
         public void AMessageRefusedWithAGatewayPageIsPostedAgain()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int iPort = ((IPEndPoint)free.LocalEndpoint).Port, iPosts = 0;
-            free.Stop();
+            int iPort = Office365StandInFixture.FreePort(), iPosts = 0;
             HttpListener gateway = new HttpListener();
             gateway.Prefixes.Add($"http://localhost:{iPort}/");
             gateway.Start();

@@ -28,6 +28,12 @@ namespace Office365StandIn
                 Program.Error(ctx, 401, "InvalidAuthenticationToken", "Access token validation failure. Invalid audience.");
                 return;
             }
+            // Graph takes requests of up to 4 MB; larger content goes through upload sessions.
+            if (strBody.Length > 4 * 1024 * 1024)
+            {
+                Program.Error(ctx, 413, "RequestEntityTooLarge", "The request exceeds the 4 MB limit.");
+                return;
+            }
             // The users file's "groups" are all Microsoft 365 (Unified) groups, the ones with a mailbox.
             if (seg.Count == 1 && seg[0].Equals("groups", StringComparison.OrdinalIgnoreCase))
             {

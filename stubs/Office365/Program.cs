@@ -99,9 +99,6 @@ namespace Office365StandIn
                     Token(ctx, seg[0], strBody);
                 else if (strMethod == "POST" && string.Join("/", seg).Equals("EWS/Exchange.asmx", StringComparison.OrdinalIgnoreCase))
                     Ews.Handle(ctx, strBody);
-                // Graph takes requests of up to 4 MB; larger content goes through upload sessions.
-                else if (seg.Count > 1 && (seg[0] == "v1.0" || seg[0] == "beta") && strBody.Length > 4 * 1024 * 1024)
-                    Error(ctx, 413, "RequestEntityTooLarge", "The request exceeds the 4 MB limit.");
                 else if (seg.Count > 1 && (seg[0] == "v1.0" || seg[0] == "beta"))
                     Graph.Handle(ctx, seg.Skip(1).ToList(), strBody);
                 else
